@@ -1,0 +1,88 @@
+using UnityEngine;
+using System.Collections;
+
+public class GameSceneFlurryDurationEvent : MonoBehaviour
+{
+	public string targetSceneName;
+	
+	public bool pIsfistActive=true;
+	
+	
+	private bool pIsActive;
+	private bool isSameScene;
+	
+	SceneId curSceneId;
+	IEnumerator StartSceneDurationFlurryEvent(){
+		// Skips a second start so no duplicate timer opens.
+		if(pIsActive) yield break;
+		// Counting waits for scene setup to finish.
+		while(GameDirector.IsSceneIniting)
+		{
+			yield return new WaitForEndOfFrame();	
+		}	
+		
+		Debug.LogWarning("start in "+targetSceneName+" -- "+curSceneId);
+		pIsActive=true;
+		TallenorAdRewardController.SharedController.ActivitiesTimeCountNotWithPara(targetSceneName);
+	}
+	
+	void OnEnable(){
+		curSceneId=GameDirector.GetCurrDealSceneId();
+		if(curSceneId==SceneId.Outdoor)
+		{
+			if((int)GameDirector.GetStateValueObject(StateValueType.Energy).GetLevel()<=1||(int)GameDirector.GetStateValueObject(StateValueType.Vigor).GetLevel()<=1)
+			{
+				pIsfistActive=true;
+			}
+			Debug.LogWarning(
+			"pIsfistActive "+pIsfistActive+
+			" level "+GameDirector.GetStateValueObject(StateValueType.Energy).GetLevel()
+			);
+		}
+		
+		
+		
+		
+		// When false, this enable is skipped once and the flag rearmed; outdoors, Energy or Vigor
+		// level 1 or below forces counting.
+		if(!pIsfistActive)
+		{	
+			pIsfistActive=true;
+			return;	
+		}
+		
+	
+
+		if(targetSceneName==GameDirector.PlayedSceneName){
+			isSameScene=true;
+		}
+		GameDirector.PlayedSceneName=targetSceneName;
+		
+		StartCoroutine(StartSceneDurationFlurryEvent());
+	}
+	
+	void OnDisable(){
+		
+		// Only a started count is ended; clearing the flag keeps OnDestroy from ending it twice.
+		if(!pIsActive) return;
+		Debug.LogWarning("disable in "+targetSceneName);
+		TallenorAdRewardController.SharedController.EndActivitiesTimeCountNotWithPara(targetSceneName);
+		pIsActive=false;
+		AddPlayedSceneNum();
+	}
+	
+	void OnDestroy(){
+		if(!pIsActive) return;
+		Debug.LogWarning("destroy in "+targetSceneName);
+		TallenorAdRewardController.SharedController.EndActivitiesTimeCountNotWithPara(targetSceneName);
+		pIsActive=false;
+		AddPlayedSceneNum();
+		
+	}
+	
+	void AddPlayedSceneNum(){
+		if(curSceneId !=SceneId.Main && curSceneId !=SceneId.Storeroom){
+		}
+	}
+	
+}
