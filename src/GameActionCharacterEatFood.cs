@@ -20,7 +20,7 @@ public class GameActionCharacterEatFood : GameAction
 	protected override IEnumerator ActionProcess(int paramName = -1)
 	{
 		FoodId currFoodId = foodId;
-		if (currFoodId == FoodId.Non)
+		if (currFoodId == FoodId.Unknown)
 		{
 			currFoodId = GameDirector.GetExpectedFoodId();
 		}

@@ -3,13 +3,13 @@ using System.Collections;
 
 public class GameActionGetPromotionApp: GameAction {
 
-    public PromotionAppId 	promotionId = PromotionAppId.None;
+    public PromotionAppId 	promotionId = PromotionAppId.Non;
 
     protected override IEnumerator ActionProcess (int paramName)
     {
 		
         // None ends the coroutine without calling Finished.
-        if (promotionId == PromotionAppId.None) {
+        if (promotionId == PromotionAppId.Non) {
             yield break;
         }
 

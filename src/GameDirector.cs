@@ -1573,7 +1573,7 @@ public class GameDirector : MonoBehaviour {
 			else 
 			{
 				mainCharacter.SetTransformByRoadPoint(SceneRoadPointId.OriginPoint);
-				if (mainCharacter.GetState() == CharacterState.Unknown) 
+				if (mainCharacter.GetState() == CharacterState.Normal) 
 				{
 					mainCharacter.UpdateIdleState(true);
 				} 

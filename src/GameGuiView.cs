@@ -28,7 +28,7 @@ public class GameGuiView : MonoBehaviour {
 	public Vector2 				positionPixel = Vector2.zero;   // absolute position in pixel
 	public Rect					areaPixel = new Rect (0,0,0,0);	// absolute area in pixel	
 	public int					drawLayer = 1;
-	public UITouchType 			touchType = UITouchType.NonTouch;
+	public UITouchType 			touchType = UITouchType.None;
 	public bool					captureTouchInTouchArea = true;
 	public Rect					dragArea = new Rect (-0.5f,-0.5f, 1, 1);		// drag area for scroll
 	
@@ -71,7 +71,7 @@ public class GameGuiView : MonoBehaviour {
 		useGUILayout = false;
 		
 		// register to game director
-		if (viewId != SceneViewId.NonView) {
+		if (viewId != SceneViewId.Unknown) {
 			viewInfo = GameDirector.GetSceneViewInfo (viewId);
 			if (viewInfo != null) {
 				viewInfo.viewEntry = this;
@@ -197,7 +197,7 @@ public class GameGuiView : MonoBehaviour {
 		
 		if (state != UIViewState.Show)
 			return false;
-		if (touchType == UITouchType.NonTouch)
+		if (touchType == UITouchType.None)
 			return false;
 
 		// relative pTouchPosition to this UIView's position
@@ -217,7 +217,7 @@ public class GameGuiView : MonoBehaviour {
 		// Children are tested in list order and the first one to accept wins; later overlapping
 		// children never see the touch.
 		foreach (GameGuiView childView in childViews) {
-			if (childView.touchType == UITouchType.NonTouch) {
+			if (childView.touchType == UITouchType.None) {
 				continue;
 			}
 			

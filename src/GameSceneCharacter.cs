@@ -316,7 +316,7 @@ public class GameSceneCharacter : MonoBehaviour
         return curAnimState;
     }
 
-    public AnimationState PlayAnimation(CharacterAnimation pAnimType, bool pFocuseCamera)
+    public AnimationState PlayAnimation(CharacterAnimation pAnimType, bool pFocuseCamera = false)
     {
         if (!currAnimations.ContainsKey(pAnimType))
         {
@@ -339,7 +339,7 @@ public class GameSceneCharacter : MonoBehaviour
     /// <summary>
     /// A null state stops every animation. Audio is always stopped.
     /// </summary>
-    public void StopAnimation(AnimationState pAnimationState, bool pUnfocuseCamera)
+    public void StopAnimation(AnimationState pAnimationState, bool pUnfocuseCamera = false)
     {
         if (pAnimationState)
         {

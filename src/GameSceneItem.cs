@@ -19,7 +19,7 @@ public class GameSceneItem : MonoBehaviour
 	{
 		useGUILayout = false;
 		
-		if (itemId != SceneItemId.Non)
+		if (itemId != SceneItemId.Unknown)
 		{
 			itemInfo = GameDirector.GetSceneItemInfo(itemId);
 		}
