@@ -1,0 +1,41 @@
+// Stand-in for the QuadaNex SDK wrapper: no app shelf is ready; its AppsFlyer service only logs.
+using UnityEngine;
+
+public class QuadaNex
+{
+	private static QuadaNex sharedController;
+
+	private QuadaNexAppFlyerService appFlyerService = new QuadaNexAppFlyerService();
+
+	static QuadaNex()
+	{
+		Engine.Resetting += Clear;
+	}
+
+	private static void Clear()
+	{
+		sharedController = null;
+	}
+
+	public static QuadaNex SharedController
+	{
+		get
+		{
+			if (sharedController == null)
+			{
+				sharedController = new QuadaNex();
+			}
+			return sharedController;
+		}
+	}
+
+	public QuadaNexAppFlyerService AppFlyerService
+	{
+		get { return appFlyerService; }
+	}
+
+	public bool AppShelfLocationIsReady(string pLocation)
+	{
+		return false;
+	}
+}

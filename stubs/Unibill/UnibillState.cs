@@ -1,0 +1,6 @@
+// Stand-in for Unibill's UnibillState: result passed to Unibiller.onBillerReady.
+public enum UnibillState
+{
+	SUCCESS,
+	CRITICAL_ERROR
+}

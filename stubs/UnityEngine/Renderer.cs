@@ -1,0 +1,72 @@
+// Stand-in for UnityEngine.Renderer, SkinnedMeshRenderer and Material: keep materials and bounds, draw nothing.
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+
+		internal Material()
+		{
+		}
+
+		public Material(Material source)
+		{
+			name = source.name;
+			color = source.color;
+			mainTexture = source.mainTexture;
+		}
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material[] sharedMaterials = new Material[0];
+		bool instanced;
+
+		public Material sharedMaterial
+		{
+			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+			set { if (sharedMaterials.Length == 0) { sharedMaterials = new Material[1]; } sharedMaterials[0] = value; }
+		}
+
+		// Reading gives this renderer its own copies of its shared materials, once.
+		public Material[] materials
+		{
+			get
+			{
+				if (!instanced)
+				{
+					instanced = true;
+					for (int i = 0; i < sharedMaterials.Length; i++)
+					{
+						if (sharedMaterials[i] != null)
+						{
+							Material tmp = new Material(sharedMaterials[i]);
+							tmp.name = sharedMaterials[i].name + " (Instance)";
+							sharedMaterials[i] = tmp;
+						}
+					}
+				}
+				return sharedMaterials;
+			}
+			set { sharedMaterials = value; instanced = true; }
+		}
+
+		public Material material
+		{
+			get { return materials.Length > 0 ? materials[0] : null; }
+			set { sharedMaterial = value; instanced = true; }
+		}
+
+		internal override void AfterClone()
+		{
+			instanced = false;
+		}
+	}
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Bounds localBounds;
+	}
+}

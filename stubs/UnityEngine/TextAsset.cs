@@ -1,0 +1,19 @@
+// Stand-in for UnityEngine.TextAsset: a text or bytes file loaded by Resources.
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] data;
+
+		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text))
+		{
+		}
+
+		internal TextAsset(byte[] pData) { data = pData; }
+
+		public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
+		public byte[] bytes { get { return data; } }
+	}
+}
