@@ -76,13 +76,8 @@ namespace UnityEngine
 			}
 		}
 
-		// One frame: Start, fixed-update coroutines, Update, Invoke and coroutines, OnGUI, end-of-frame coroutines,
-		// a pending level load, then pending destroys; the frame's input is cleared after it.
-		public static void Step()
+		static void SendPendingStarts()
 		{
-			frame++;
-			time = frame * 0.02;
-			phase = PhaseStart;
 			for (bool any = true; any; )
 			{
 				any = false;
@@ -95,6 +90,16 @@ namespace UnityEngine
 					}
 				}
 			}
+		}
+
+		// One frame: Start, fixed-update coroutines, Update, Invoke and coroutines, OnGUI, end-of-frame coroutines,
+		// a pending level load, then pending destroys; the frame's input is cleared after it.
+		public static void Step()
+		{
+			frame++;
+			time = frame * 0.02;
+			phase = PhaseStart;
+			SendPendingStarts();
 			phase = PhaseFixed;
 			ResumeCoroutines();
 			phase = PhaseUpdate;
@@ -110,6 +115,8 @@ namespace UnityEngine
 			ResumeCoroutines();
 			phase = PhaseGUI;
 			SendToRunning("OnGUI");
+			// Objects made during this frame get their Start before its end, as in Unity.
+			SendPendingStarts();
 			phase = PhaseEndOfFrame;
 			ResumeCoroutines();
 			phase = PhaseLate;

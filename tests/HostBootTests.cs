@@ -1,0 +1,38 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class HostBootTests
+{
+	[Fact]
+	public void BootThroughTheHostReachesTheBedroomWithTheDailyPresent()
+	{
+		Engine.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "host_boot_tests_playerprefs.json");
+		File.Delete(Engine.PlayerPrefsPath);
+		Host.Boot();
+		int flowers = GameDirector.GetFlowerCount();
+
+		Host.Execute("run GameActionSceneSwitch sceneId=Bedroom");
+		Host.Execute("wait 3");
+
+		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
+		Assert.Equal("Bedroom", Application.loadedLevelName);
+		GameGuiViewTexturePopupDailyPresent popup = Object.FindObjectOfType<GameGuiViewTexturePopupDailyPresent>();
+		Assert.True(popup.IsShowed());
+		Assert.True(popup.GetChildViewById("day1").IsShowed());
+		Assert.False(popup.GetChildViewById("day2").IsShowed());
+		int present = GameData.SharedData.GetDailyPresentQuantity(1);
+		Assert.Equal("+ " + present, ((GameGuiViewText)popup.GetChildViewById("flower_present")).text);
+		Assert.False(GameDirector.IsGamePlaying());
+
+		Host.Execute("key escape");
+		Host.Execute("wait 1");
+
+		Assert.False(popup);
+		Assert.Equal(flowers + present, GameDirector.GetFlowerCount());
+		Assert.Equal(1, PlayerPrefs.GetInt("continuous_days_present_per_day"));
+		Assert.True(GameDirector.IsGamePlaying());
+	}
+}
