@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,9 +8,7 @@ public class HostBootTests
 	[Fact]
 	public void BootThroughTheHostReachesTheBedroomWithTheDailyPresent()
 	{
-		Engine.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "host_boot_tests_playerprefs.json");
-		File.Delete(Engine.PlayerPrefsPath);
-		Host.Boot();
+		TestHost.Boot();
 		int flowers = GameDirector.GetFlowerCount();
 
 		Host.Execute("run GameActionSceneSwitch sceneId=Bedroom");
