@@ -1,5 +1,6 @@
 // Starts the game as an Android phone and runs a session: the commands of a file, of standard input, or a short
-// default one. Options: --size WxH, --language NAME, --country CODE, --prefs FILE (kept; default: a fresh one).
+// default one. Options: --size WxH, --language NAME, --country CODE, --system "Android OS 10", --platform NAME (default
+// Android), --prefs FILE (kept; default: a fresh one).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +15,8 @@ public static class Program
 	{
 		int width = 960, height = 640;
 		SystemLanguage language = SystemLanguage.English;
-		string country = null, file = null;
+		string country = null, file = null, operatingSystem = "Android OS 4.4.2";
+		RuntimePlatform platform = RuntimePlatform.Android;
 		bool keepPrefs = false;
 		Engine.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "example_playerprefs_" + Environment.ProcessId + ".json");
 		File.Delete(Engine.PlayerPrefsPath);
@@ -32,6 +34,12 @@ public static class Program
 					break;
 				case "--country":
 					country = pArgs[++i];
+					break;
+				case "--system":
+					operatingSystem = pArgs[++i];
+					break;
+				case "--platform":
+					platform = Enum.Parse<RuntimePlatform>(pArgs[++i], true);
 					break;
 				case "--prefs":
 					Engine.PlayerPrefsPath = Path.GetFullPath(pArgs[++i]);
@@ -60,7 +68,7 @@ public static class Program
 			lines.AddRange(DEFAULT_SESSION);
 		}
 
-		Host.Boot(width, height, language, country);
+		Host.Boot(width, height, language, country, operatingSystem, platform);
 		foreach (string curr in lines)
 		{
 			try

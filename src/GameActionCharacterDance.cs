@@ -61,7 +61,7 @@ public class GameActionCharacterDance : GameAction
             {
                 case ActionExecutionEvent.Non:
                     {
-                        time += Time.fixedDeltaTime;
+                        if (!suspended) time += Time.fixedDeltaTime;
                     }
                     break;
                 case ActionExecutionEvent.Interrupt:

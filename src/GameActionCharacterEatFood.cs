@@ -97,7 +97,7 @@ public class GameActionCharacterEatFood : GameAction
 			switch (actionEvent)
 			{
 			case ActionExecutionEvent.Non:
-				time += Time.fixedDeltaTime;
+				if (!suspended) time += Time.fixedDeltaTime;
 				break;
 				
 			case ActionExecutionEvent.Interrupt:

@@ -47,7 +47,7 @@ public class GameActionCharacterEnterBathTub : GameAction
 			switch (actionEvent)
 			{
 			case ActionExecutionEvent.Non:
-				time += Time.fixedDeltaTime;
+				if (!suspended) time += Time.fixedDeltaTime;
 				break;
 				
 			case ActionExecutionEvent.Interrupt:

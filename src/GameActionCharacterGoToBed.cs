@@ -49,7 +49,7 @@ public class GameActionCharacterGoToBed : GameAction
 			switch (actionEvent)
 			{
 			case ActionExecutionEvent.Non:
-				time += Time.fixedDeltaTime;
+				if (!suspended) time += Time.fixedDeltaTime;
 				break;
 				
 			case ActionExecutionEvent.Interrupt:

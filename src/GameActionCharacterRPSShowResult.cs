@@ -49,8 +49,7 @@ public class GameActionCharacterRPSShowResult : GameAction {
 		var itemName = GameDirector.GetCharacterGuessGameAnimationAdditiveItemName (character.GetCategory (), gameActionType, characterAnimationType);
      	var item = Instantiate(Resources.Load(itemName), character.transform.position, character.transform.rotation) as GameObject;
 		
-		// Waits for the play animation's length; suspended time does not count because only the
-		// Non event advances time.
+		// Waits for the play animation's length; time does not count while suspended.
 		AnimationState characterAnimState = character.PlayAnimation (characterAnimationType, true);
 		switch(currPlayerHandType) {
 		case MiniGameItemType.HandRock: 
@@ -69,7 +68,7 @@ public class GameActionCharacterRPSShowResult : GameAction {
 			yield return new WaitForFixedUpdate ();
 			switch (actionEvent) {
 			case ActionExecutionEvent.Non:
-				time += Time.fixedDeltaTime;
+				if (!suspended) time += Time.fixedDeltaTime;
 				break;
 			case ActionExecutionEvent.Interrupt:
 				interrupted = true;
@@ -166,7 +165,7 @@ public class GameActionCharacterRPSShowResult : GameAction {
 		yield return new WaitForFixedUpdate ();
 			switch (actionEvent) {
 			case ActionExecutionEvent.Non:
-				time += Time.fixedDeltaTime;
+				if (!suspended) time += Time.fixedDeltaTime;
 				break;
 			case ActionExecutionEvent.Interrupt:
 				interrupted = true;

@@ -51,7 +51,7 @@ public class GameActionCollectionPRIMARY: GameActionCollection {
         while (!primaryActionFinished) {
             yield return new WaitForFixedUpdate();
         }
-        Finished();
+        Finished(paramName);
     }
 
 }

@@ -13,13 +13,13 @@ public class GameActionDelaySeconds : GameAction {
     {
         // delay seconds 
         float time = 0;
-        while (time < seconds) {
+        while (!interrupted && time < seconds) {
             yield return new WaitForFixedUpdate();
-            // Time only accumulates on frames without a pending event; interrupt sets the flag but
-            // the loop still counts down, and suspend does not stop counting on later frames.
+            // Time only accumulates on frames without a pending event while not suspended; an
+            // interrupt ends the loop on the next check.
             switch (actionEvent) {
             case ActionExecutionEvent.Non:
-                time += Time.fixedDeltaTime;
+                if (!suspended) time += Time.fixedDeltaTime;
 				
                 break;
             case ActionExecutionEvent.Interrupt:

@@ -8,8 +8,9 @@ public class GameActionGetPromotionApp: GameAction {
     protected override IEnumerator ActionProcess (int paramName)
     {
 		
-        // None ends the coroutine without calling Finished.
+        // None finishes at once, so the sequence goes on.
         if (promotionId == PromotionAppId.Non) {
+            Finished (paramName);
             yield break;
         }
 

@@ -781,6 +781,11 @@ public class GameData
 		}
 		foreach (KeyValuePair<SceneItemId, SceneItemProfile> currPair in sceneItemInfos)
 		{
+			// a live item's own pause may come after this one: it puts its state in first
+			if (currPair.Value.itemEntry)
+			{
+				currPair.Value.itemEntry.gameObject.SendMessage("SaveInfo");
+			}
 			PlayerPrefs.SetString("item_data_" + currPair.Key, currPair.Value.itemData ?? string.Empty);
 		}
 		foreach (KeyValuePair<FarmlandId, FarmlandProfile> currPair in farmlandInfos)

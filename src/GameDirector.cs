@@ -119,6 +119,7 @@ public class GameDirector : MonoBehaviour {
 		else if (SCREEN_SCALE_FACTOR_Y < 1.25f) 
 		{
 			SCREEN_SIZE_LEVEL = GameScreenSizeLevel.Medium;
+			FONT_SCALE_FACTOR = 1f;
 		} 
 		else if (SCREEN_SCALE_FACTOR_Y < 1.75f) 
 		{
@@ -131,8 +132,8 @@ public class GameDirector : MonoBehaviour {
 			FONT_SCALE_FACTOR = 2.0f;
 		}
 
-		// The font height is scaled from its current value, not from a fixed base.
-		FONT_NORMAL_HEIGHT = (int)(FONT_NORMAL_HEIGHT * FONT_SCALE_FACTOR);
+		// The font height is scaled from the 16-pixel base of the 960x640 screen.
+		FONT_NORMAL_HEIGHT = (int)(16 * FONT_SCALE_FACTOR);
 		Debug.Log("screen size: (" 
 			+ Screen.width + ", " + Screen.height + "), level: " 
 				+ SCREEN_SIZE_LEVEL + ", scale factor: (" 
@@ -2067,11 +2068,11 @@ public class GameDirector : MonoBehaviour {
 		}
 
 		// Movement is summed until it exceeds FINGER_RADIUS on either axis. After that, each call
-		// passes only this frame's delta. The x axis uses >= and the y axis uses >.
+		// passes only this frame's delta.
 		if (!touchIsMoved) 
 		{
 			touchMovedDeltaPosition += pDeltaMovedPosition;
-			if (Mathf.Abs(touchMovedDeltaPosition.x) >= FINGER_RADIUS 
+			if (Mathf.Abs(touchMovedDeltaPosition.x) > FINGER_RADIUS 
 				|| Mathf.Abs(touchMovedDeltaPosition.y) > FINGER_RADIUS) 
 			{
 				touchIsMoved = true;
@@ -2166,11 +2167,12 @@ public class GameDirector : MonoBehaviour {
 	    Debug.LogWarning("SystemInfo.operatingSystem is:"+SystemInfo.operatingSystem);
 		int intAndroidVersion=0;
 		
-		// Reads the major version from the first digit after "Android OS ". For example, "Android
-		// OS 4.4.2" gives 4. A non-digit leaves the value at 0 and skips TTS setup.
+		// Reads the major version from the number after "Android OS ", up to a dot or space. For
+		// example, "Android OS 4.4.2" gives 4 and "Android OS 10" gives 10. A non-number leaves the
+		// value at 0 and skips TTS setup.
 		string subOperatingSystem = SystemInfo.operatingSystem.Replace("Android OS ", string.Empty);
 		
-		int.TryParse(subOperatingSystem.Substring(0, 1), out intAndroidVersion);
+		int.TryParse(subOperatingSystem.Split('.', ' ')[0], out intAndroidVersion);
 		if(intAndroidVersion >= 4)
 		{
 			EtceteraAndroid.initTTS();

@@ -59,8 +59,9 @@ public class GameGuiViewTexture : GameGuiView
 		
 		guiTexture.texture = texture;
 		EnableEntry(state != UIViewState.Hide);
+		// the rect and colour follow with the first update: a subclass's UpdateContent may read its children,
+		// which InitChilds makes after this
 		appliedFadeFactor = -1;
-		UpdateContent();
 	}
 	
 	protected override void UpdateContent()

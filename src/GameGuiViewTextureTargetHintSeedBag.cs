@@ -109,7 +109,6 @@ public class GameGuiViewTextureTargetHintSeedBag : GameGuiViewTextureTargetHint
 	{
 		base.UpdateContent ();
 		
-		// The arrow's y is scaled by the area width, not its height.
-		arrowView.positionPixel.y = arrowView.position.y * areaPixel.width;
+		arrowView.positionPixel.y = arrowView.position.y * areaPixel.height;
 	}
 }

@@ -129,6 +129,7 @@ public class GameLoadingIndicator : MonoBehaviour
 	private void onTransactionsRestored(bool success)
 	{
 		Debug.Log("Transactions restored.");
+		productRequestResult = success ? StoreKitProductRequestResult.Success : StoreKitProductRequestResult.Failed;
 		if (success)
 		{
 			mIsRestoreSucceed = true;
@@ -413,7 +414,8 @@ public class GameLoadingIndicator : MonoBehaviour
 		{
 			yield return new WaitForSeconds(3.0f);
 
-			productRequestResult = StoreKitProductRequestResult.Success;
+			// No store off the phone: nothing is bought unpaid.
+			productRequestResult = StoreKitProductRequestResult.Failed;
 		}
 		
 		if (productRequestResult == StoreKitProductRequestResult.Success)

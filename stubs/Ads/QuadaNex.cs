@@ -1,4 +1,4 @@
-// Stand-in for the QuadaNex SDK wrapper: no app shelf is ready; its AppsFlyer service only logs.
+// Stand-in for the QuadaNex SDK wrapper: its app shelf is the ad controller's; its AppsFlyer service only logs.
 using UnityEngine;
 
 public class QuadaNex
@@ -36,6 +36,6 @@ public class QuadaNex
 
 	public bool AppShelfLocationIsReady(string pLocation)
 	{
-		return false;
+		return TallenorAdRewardController.SharedController.AppShelfLocationIsReady(pLocation);
 	}
 }

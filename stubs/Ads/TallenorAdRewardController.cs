@@ -1,4 +1,4 @@
-// Stand-in for the Tallenor ad and analytics controller: shows no ad; timed analytics events are logged.
+// Stand-in for the Tallenor ad and analytics controller: shows no ad unless a test has one loaded; the app shelf is ready only once the host or a test says it loaded (nothing is fetched); timed analytics events are logged.
 using UnityEngine;
 
 public class TallenorAdRewardController
@@ -6,6 +6,12 @@ public class TallenorAdRewardController
 	private static TallenorAdRewardController sharedController;
 
 	public bool mInterstitialEnd = true;
+
+	// Host and test hook: the more-apps shelf has loaded.
+	public bool appShelfReady = false;
+
+	// Test hook: an interstitial has loaded; once shown it stays up until mInterstitialEnd is set.
+	public bool interstitialReady = false;
 
 	static TallenorAdRewardController()
 	{
@@ -41,13 +47,13 @@ public class TallenorAdRewardController
 
 	public bool InterstitialShow(string pLocation)
 	{
-		Debug.Log("TallenorAdRewardController.InterstitialShow " + pLocation + ": no ad");
-		return false;
+		Debug.Log("TallenorAdRewardController.InterstitialShow " + pLocation + (interstitialReady ? ": shown" : ": no ad"));
+		return interstitialReady;
 	}
 
 	public bool AppShelfLocationIsReady(string pLocation)
 	{
-		return false;
+		return appShelfReady;
 	}
 
 	public void AppShelfShow(string pLocation)

@@ -26,8 +26,10 @@ namespace UnityEngine
 
 		public void Stop() { playing = false; }
 
+		// The sound is only logged.
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
 		{
+			Debug.Log("AudioSource.PlayOneShot " + (clip == null ? "null" : clip.name));
 		}
 	}
 }

@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class CameraSwitchTests
+{
+	static GameGuiView View(SceneViewId pId)
+	{
+		return GameDirector.GetSceneViewInfo(pId).viewEntry;
+	}
+
+	static string Texture(string pButton)
+	{
+		return ((GameGuiViewTexture)View(SceneViewId.HudLeft).GetChildViewById(pButton)).texture.name;
+	}
+
+	static bool Touchable(SceneItemId pId)
+	{
+		return GameDirector.GetSceneItemInfo(pId).itemEntry.GetComponent<BoxCollider>().enabled;
+	}
+
+	static void Spawn(string pLine, bool pShown)
+	{
+		Host.Execute("spawn " + pLine + " showOnStart=" + pShown);
+	}
+
+	[Fact]
+	public void SwitchTurnsTheCamerasHudTexturesSubViewsCollidersMirrorBubbleAndFarmlandOffset()
+	{
+		TestHost.Boot();
+		Action<string> build = Engine.SceneBuilder;
+		Engine.SceneBuilder = n => { build(n); new GameObject("Mirror").tag = "Obj_Mirror"; };
+		TestHost.Enter(SceneId.Bathroom);
+		GameObject mirror = GameObject.FindWithTag("Obj_Mirror");
+		Host.Execute("spawn GameSceneItem itemId=WashSoap");
+		Host.Execute("spawn GameSceneItem itemId=WashTable_OutSide");
+		Spawn("GameGuiViewTextureBubble viewId=Bubble", true);
+		Spawn("GameGuiViewTexture viewId=HudSubView_Game", true);
+		Spawn("GameGuiViewTexture viewId=HudSubView_Wash", false);
+		CameraBase main = GameDirector.GetMainCamera();
+		Assert.False(Touchable(SceneItemId.WashSoap));
+
+		Host.Execute("run GameActionSceneSwitchCamera cameraType=Wash");
+
+		CameraBase wash = GameDirector.GetMainCamera();
+		Assert.Equal(SceneCameraType.Wash, wash.cameraType);
+		Assert.True(wash.camera.enabled && !main.gameObject.activeSelf);
+		Assert.Equal("ui_button_scene_bathroom", Texture("scene"));
+		Assert.Equal("ui_button_game_wash_table", Texture("game"));
+		Assert.True(View(SceneViewId.HudSubView_Game).IsHided() && View(SceneViewId.HudSubView_Wash).IsShowed());
+		Assert.True(Touchable(SceneItemId.WashSoap) && !Touchable(SceneItemId.WashTable_OutSide));
+		Assert.True(!mirror.activeSelf && View(SceneViewId.Bubble).IsHided());
+
+		Host.Execute("run GameActionSceneSwitchCamera cameraType=Main");
+
+		Assert.True(GameDirector.GetMainCamera() == main && !wash.gameObject.activeSelf);
+		Assert.Equal("ui_button_game_bathroom", Texture("game"));
+		Assert.True(View(SceneViewId.HudSubView_Game).IsShowed() && View(SceneViewId.HudSubView_Wash).IsHided());
+		Assert.True(!Touchable(SceneItemId.WashSoap) && Touchable(SceneItemId.WashTable_OutSide) && mirror.activeSelf);
+
+		float x = main.transform.position.x;
+		GameDirector.AdjustFarmlandCamaera(FarmlandId.Farmland_02);
+		Assert.Equal(x, main.transform.position.x);
+		Host.Execute("run GameActionSceneSwitchCamera cameraType=Farmland");
+		Transform farmland = GameDirector.GetMainCamera().transform;
+		Assert.Equal("ui_button_scene_farmland", Texture("scene"));
+		GameDirector.AdjustFarmlandCamaera(FarmlandId.Farmland_03);
+		Assert.Equal(x + 1f, farmland.position.x, 3);
+		GameDirector.AdjustFarmlandCamaera(FarmlandId.Farmland_10);
+		Assert.Equal(x - 1f, farmland.position.x, 3);
+		GameDirector.AdjustFarmlandCamaera(FarmlandId.Farmland_05);
+		Assert.Equal(x, farmland.position.x, 3);
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+public class MessageBoxTests
+{
+	[Fact]
+	public void OnAndroidTheNativeAlertAnswersThePickedButtonOrEmptyWhenCancelled()
+	{
+		TestHost.Boot();
+		Host.Execute("call ShowMessageBox Info Buy? No Yes");
+		Assert.True(EtceteraAndroid.IsAlertShowing);
+		Host.Execute("alert Yes");
+		Assert.Equal("Yes", GameDirector.GetMessageBoxClickedButtonText());
+
+		Host.Execute("call ShowMessageBox Info Hello OK");
+		Host.Execute("alert Yes");
+		Assert.True(EtceteraAndroid.IsAlertShowing);
+		Host.Execute("alert cancel");
+		Assert.Equal("", GameDirector.GetMessageBoxClickedButtonText());
+	}
+
+	[Fact]
+	public void OnOtherPlatformsTheInGameBoxShowsOneOrTwoButtonsAndAnswersTheTouchedOne()
+	{
+		TestHost.Boot();
+		Host.Boot(pPlatform: RuntimePlatform.WindowsEditor);
+		Host.Execute("call ShowMessageBox Info Buy? No Yes");
+		GameGuiViewTextureMessageBox box = Object.FindObjectOfType<GameGuiViewTextureMessageBox>();
+		Assert.True(box.IsShowed());
+		Assert.Equal("Buy?", ((GameGuiViewText)box.GetChildViewById("message")).text);
+		Host.Execute("touch 595 224");
+		Assert.Equal("Yes", GameDirector.GetMessageBoxClickedButtonText());
+		Assert.True(box.IsHided());
+
+		// one button, centred: nothing where button two was
+		Host.Execute("call ShowMessageBox Info Hello OK");
+		Assert.Null(box.GetChildViewById("button2"));
+		Host.Execute("touch 595 224");
+		Assert.True(box.IsShowed());
+		Host.Execute("touch 480 224");
+		Assert.Equal("OK", GameDirector.GetMessageBoxClickedButtonText());
+		Assert.True(box.IsHided());
+	}
+}

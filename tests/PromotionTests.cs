@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Issue 9, job 3: the promotion question, the app shelf, the more-apps and for-parents buttons.
+public class PromotionTests
+{
+	internal static string LogOf(Action pAction)
+	{
+		TextWriter tmpOut = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			pAction();
+		}
+		finally
+		{
+			Console.SetOut(tmpOut);
+		}
+		return log.ToString();
+	}
+
+	// The promotion question, then the more-games action, in one sequence run as a scene event runs it; the answer picked.
+	static string RunPromotion(PromotionAppId pId, string pAnswer)
+	{
+		GameObject sequenceObj = new GameObject("Promotion Sequence");
+		sequenceObj.SetActive(false);
+		GameActionCollectionSERIARY sequence = sequenceObj.AddComponent<GameActionCollectionSERIARY>();
+		GameObject promotionObj = new GameObject("Promotion");
+		promotionObj.transform.parent = sequenceObj.transform;
+		promotionObj.AddComponent<GameActionGetPromotionApp>().promotionId = pId;
+		GameObject moreGamesObj = new GameObject("More Games");
+		moreGamesObj.transform.parent = sequenceObj.transform;
+		moreGamesObj.AddComponent<GameActionMoreGamesShow>();
+		sequenceObj.SetActive(true);
+		Engine.Step();
+		return LogOf(() =>
+		{
+			Assert.True(GameDirector.RunAction(sequence));
+			Engine.Step();
+			Assert.True(EtceteraAndroid.IsAlertShowing);
+			Host.Execute("alert " + pAnswer);
+			Host.Execute("wait 1");
+		});
+	}
+
+	[Fact]
+	public void RightNowOpensTheStoreAddressAndStopsTheSequence()
+	{
+		TestHost.Boot();
+		TestHost.Enter(SceneId.Main);
+
+		string log = RunPromotion(PromotionAppId.PaintMyDress, "Right now");
+
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.appone", log);
+		Assert.DoesNotContain("show more games.", log);
+	}
+
+	[Fact]
+	public void NotNowGoesOnAndTheShelfShowsOnlyWhenReady()
+	{
+		TestHost.Boot();
+
+		string log = RunPromotion(PromotionAppId.TallenorPrincess, "Not now");
+
+		Assert.DoesNotContain("OpenURL", log);
+		Assert.Contains("show more games.", log);
+		Assert.DoesNotContain("AppShelfShow", log);
+		Host.Execute("shelf");
+		Assert.Contains("AppShelfShow moreApps", LogOf(() => Host.Execute("run GameActionMoreGamesShow")));
+	}
+
+	[Fact]
+	public void MoreAppsSlidesInOnMainOnceTheShelfIsReadyAndOutOnASwitch()
+	{
+		TestHost.Boot();
+		Transform anchor = GameMoreAppsShow.SharedController.targetMoreAppParent.transform;
+		UITexture forParent = GameForParentUIController.ForParentUIController.selfUIWidget;
+		TestHost.Enter(SceneId.Main);
+		Assert.Equal(-100f, anchor.localPosition.y);
+
+		Host.Execute("shelf");
+		Host.Execute("wait 1");
+		Assert.Equal(50f, anchor.localPosition.y);
+
+		TestHost.Enter(SceneId.Bedroom);
+		Assert.Equal(-100f, anchor.localPosition.y);
+		Assert.Equal(0f, forParent.alpha);
+
+		TestHost.Enter(SceneId.Main);
+		Assert.Equal(50f, anchor.localPosition.y);
+		Assert.Equal(1f, forParent.alpha);
+	}
+
+	[Fact]
+	public void ForParentsShowsTheLanguagesTextureAndOpensThePrivacyPageWithTouchesOffForAFrame()
+	{
+		TestHost.Boot(pLanguage: SystemLanguage.Chinese);
+		UITexture widget = GameForParentUIController.ForParentUIController.selfUIWidget;
+		Assert.Equal("ui_texture_for_parent_zh", widget.mainTexture.name);
+		UIEventListener button = widget.GetComponent<UIEventListener>();
+
+		button.Press(true);
+		Assert.False(GameDirector.GetTouchEnable);
+		Assert.Contains("OpenURL http://kidsgames.example/PrivacyPolicy.html", LogOf(() => button.Press(false)));
+		Assert.False(GameDirector.GetTouchEnable);
+		Engine.Step();
+		Assert.True(GameDirector.GetTouchEnable);
+
+		TestHost.Boot();
+		Assert.Equal("ui_texture_for_parent_en", GameForParentUIController.ForParentUIController.selfUIWidget.mainTexture.name);
+	}
+}

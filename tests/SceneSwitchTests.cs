@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class SceneSwitchTests
+{
+	[Fact]
+	public void SwitchFadesOutLoadsThroughTransitionAndInitsTheScene()
+	{
+		TestHost.Boot();
+		TestHost.Enter(SceneId.Bedroom);
+		List<string> levels = new List<string>();
+		Action<string> build = Engine.SceneBuilder;
+		Engine.SceneBuilder = n => { levels.Add(n); build(n); };
+		GameLoadingIndicator indicator = GameDirector.GetMainLoadingIndicator();
+
+		Host.Execute("run GameActionSceneSwitch sceneId=Bathroom");
+		Assert.True(GameDirector.IsSceneIniting);
+		Assert.False(GameDirector.GetTouchEnable);
+		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
+		Host.Execute("wait 0.5");
+		Assert.Equal(1f, indicator.fadeAlpha);
+		Host.Execute("wait 1");
+
+		Assert.Equal(new[] { "Transition", "Bathroom" }, levels);
+		Assert.Equal(SceneId.Bathroom, GameDirector.GetCurrSceneId());
+		Assert.Equal(0f, indicator.fadeAlpha);
+		Assert.True(GameDirector.GetTouchEnable && !GameDirector.IsSceneIniting && GameDirector.IsGamePlaying());
+	}
+
+	[Fact]
+	public void EnergyCarriesOverRoomsUnknownGoesBackAndAHeldCharacterKeepsItsSceneAndCamera()
+	{
+		TestHost.Boot();
+		TestHost.Enter(SceneId.Bedroom);
+		StateValue energy = GameDirector.GetStateValueObject(StateValueType.Energy);
+		energy.UpdateValue(200f, false);
+		TestHost.Enter(SceneId.Dressingroom);
+		Assert.Equal(300f, energy.GetValue());
+		TestHost.Enter(SceneId.Unknown);
+		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
+		Assert.InRange(energy.GetValue(), 199f, 200f);
+
+		GameSceneCharacter character = GameDirector.GetMainCharacter();
+		character.SetState(CharacterState.Sleeping);
+		Host.Execute("run GameActionSceneSwitchCamera cameraType=Wash");
+		TestHost.Enter(SceneId.Bathroom);
+		Assert.False(character.gameObject.activeSelf);
+		Assert.Equal(SceneCameraType.Main, GameDirector.GetMainCamera().cameraType);
+		TestHost.Enter(SceneId.Bedroom);
+		Assert.True(character.gameObject.activeSelf);
+		Assert.Equal(CharacterState.Sleeping, character.GetState());
+		Assert.Equal(SceneCameraType.Wash, GameDirector.GetMainCamera().cameraType);
+	}
+
+	[Fact]
+	public void LoadKeepsRunningSequencesAndWaitsOutAShownInterstitialUnlessAdsAreRemoved()
+	{
+		TestHost.Boot();
+		TestHost.Enter(SceneId.Bedroom);
+		TallenorAdRewardController ads = TallenorAdRewardController.SharedController;
+		ads.interstitialReady = true;
+		Host.Execute("run GameActionDelaySeconds seconds=3");
+		GameObject delay = GameObject.Find("Host Sequence GameActionDelaySeconds");
+
+		Host.Execute("run GameActionSceneSwitch sceneId=Bathroom");
+		Host.Execute("wait 2");
+		Assert.True(delay);
+		Assert.True(GameDirector.IsSceneIniting);
+		ads.mInterstitialEnd = true;
+		Host.Execute("wait 1.5");
+		Assert.False(GameDirector.IsSceneIniting);
+		Assert.False(delay);
+
+		GameData.SharedData.RemoveAds();
+		Host.Execute("run GameActionSceneSwitch sceneId=Bedroom");
+		Host.Execute("wait 1.5");
+		Assert.False(GameDirector.IsSceneIniting);
+		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
+	}
+}

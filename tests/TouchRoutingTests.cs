@@ -1,0 +1,112 @@
+using System;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// What a scene file would hold, made by the tests: objects with fields set before they wake, sequences, the log.
+public static class Parts
+{
+	public static T Make<T>(Transform pParent, Action<T> pSet) where T : Component
+	{
+		GameObject tmp = new GameObject(typeof(T).Name);
+		tmp.SetActive(false);
+		tmp.transform.parent = pParent;
+		T found = tmp.AddComponent<T>();
+		pSet(found);
+		tmp.SetActive(true);
+		return found;
+	}
+
+	// A sequence switching the camera to pType, its end easy to see.
+	public static GameActionCollectionSERIARY Switching(SceneCameraType pType)
+	{
+		GameActionCollectionSERIARY tmp = new GameObject("Switch to " + pType).AddComponent<GameActionCollectionSERIARY>();
+		Make<GameActionSceneSwitchCamera>(tmp.transform, a => a.cameraType = pType);
+		return tmp;
+	}
+
+	public static string Logged(Action pAction)
+	{
+		System.IO.TextWriter tmpOut = Console.Out;
+		System.IO.StringWriter tmpLog = new System.IO.StringWriter();
+		Console.SetOut(tmpLog);
+		try
+		{
+			pAction();
+		}
+		finally
+		{
+			Console.SetOut(tmpOut);
+		}
+		return tmpLog.ToString();
+	}
+}
+
+public class TouchRoutingTests
+{
+	// A wardrobe in the Bathroom at (2, 1, 0) whose tap switches to pType; returns its screen point.
+	static string Wardrobe(SceneCameraType pType)
+	{
+		TestHost.Boot();
+		TestHost.Enter(SceneId.Bathroom);
+		Parts.Make<GameSceneItem>(null, i => { i.itemId = SceneItemId.Wardrobe; i.transform.position = new Vector3(2f, 1f, 0f); });
+		Object.FindObjectOfType<GameSceneItemManager>().touchItemEvents = new[] { Parts.Make<GameEventTouchItem>(null, e => { e.itemId = SceneItemId.Wardrobe; e.action = Parts.Switching(pType); }) };
+		Vector3 tmp = GameDirector.GetMainCamera().camera.WorldToScreenPoint(new Vector3(2f, 1f, 0f));
+		return tmp.x + " " + tmp.y;
+	}
+
+	static SceneCameraType Camera()
+	{
+		return GameDirector.GetMainCamera().cameraType;
+	}
+
+	[Fact]
+	public void TapsFireTheEventsOfTheLimbTheItemAndTheViewTouched()
+	{
+		string item = Wardrobe(SceneCameraType.Bathe);
+		GameObject model = new GameObject("character_pajamas");
+		new GameObject("Bip001").transform.parent = model.transform;
+		Parts.Make<BoxCollider>(model.transform.Find("Bip001"), c => c.name = "Bip001 Head").transform.localPosition = Vector3.up;
+		Engine.RegisterAsset("character_pajamas", model);
+		GameDirector.GetMainCharacter().UpdateCategory(CharacterCategory.Pajamas);
+		Object.FindObjectOfType<GameSceneCharacterManager>().touchCharacterLimbEvents = new[] { Parts.Make<GameEventTouchCharacterLimb>(null, e => { e.limbType = CharacterLimbType.Head; e.action = Parts.Switching(SceneCameraType.Wash); }) };
+		GameUiViewManager views = Object.FindObjectOfType<GameUiViewManager>();
+		views.touchViewEvents = new[] { Parts.Make<GameEventTouchUiViewItem>(null, e => { e.viewId = SceneViewId.HudLeft; e.itemId = "scene"; e.action = Parts.Switching(SceneCameraType.Swing); }) };
+		Host.Execute("wait 0.1");
+
+		Host.Execute("touch 480 320");
+		Assert.Equal(SceneCameraType.Wash, Camera());
+		Assert.Equal(CharacterLimbType.Head, GameDirector.GetExpectedCharacterLimbType());
+		Host.Execute("touch " + item);
+		Assert.Equal(SceneCameraType.Bathe, Camera());
+		Host.Execute("touch 48 448");
+		Assert.Equal(SceneCameraType.Swing, Camera());
+	}
+
+	[Fact]
+	public void ADragMovesTheCameraWithoutATapAndStackedPopupsTakeTouchesAndStopPlay()
+	{
+		string item = Wardrobe(SceneCameraType.Wash);
+		Transform camera = GameDirector.GetMainCamera().transform;
+		float x = camera.position.x;
+		Host.Execute("drag " + item + " 150 0");
+		Assert.True(camera.position.x < x - 0.05f);
+		Assert.Equal(SceneCameraType.Main, Camera());
+		Host.Execute("wait 3");
+		Assert.Equal(x, camera.position.x, 3);
+
+		Action<GameGuiViewTexturePopup> fullScreen = p => { p.area = new Rect(-0.5f, -0.5f, 1f, 1f); p.touchType = UITouchType.CanTouch; };
+		GameGuiViewTexturePopup first = Parts.Make(null, fullScreen), second = Parts.Make(null, fullScreen);
+		Host.Execute("wait 0.1");
+		second.StartCoroutine(second.Hide());
+		Host.Execute("wait 0.1");
+		Host.Execute("touch " + item);
+		Assert.False(GameDirector.IsGamePlaying());
+		Assert.Equal(SceneCameraType.Main, Camera());
+		first.StartCoroutine(first.Hide());
+		Host.Execute("wait 0.1");
+		Host.Execute("touch " + item);
+		Assert.True(GameDirector.IsGamePlaying());
+		Assert.Equal(SceneCameraType.Wash, Camera());
+	}
+}
