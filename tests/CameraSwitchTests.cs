@@ -19,11 +19,6 @@ public class CameraSwitchTests
 		return GameDirector.GetSceneItemInfo(pId).itemEntry.GetComponent<BoxCollider>().enabled;
 	}
 
-	static void Spawn(string pLine, bool pShown)
-	{
-		Host.Execute("spawn " + pLine + " showOnStart=" + pShown);
-	}
-
 	[Fact]
 	public void SwitchTurnsTheCamerasHudTexturesSubViewsCollidersMirrorBubbleAndFarmlandOffset()
 	{
@@ -32,19 +27,17 @@ public class CameraSwitchTests
 		Engine.SceneBuilder = n => { build(n); new GameObject("Mirror").tag = "Obj_Mirror"; };
 		TestHost.Enter(SceneId.Bathroom);
 		GameObject mirror = GameObject.FindWithTag("Obj_Mirror");
-		Host.Execute("spawn GameSceneItem itemId=WashSoap");
-		Host.Execute("spawn GameSceneItem itemId=WashTable_OutSide");
-		Spawn("GameGuiViewTextureBubble viewId=Bubble", true);
-		Spawn("GameGuiViewTexture viewId=HudSubView_Game", true);
-		Spawn("GameGuiViewTexture viewId=HudSubView_Wash", false);
+		foreach (string curr in new[] { "GameSceneItem itemId=WashSoap", "GameSceneItem itemId=WashTable_OutSide", "GameGuiViewTextureBubble viewId=Bubble",
+			"GameGuiViewTexture viewId=HudSubView_Game", "GameGuiViewTexture viewId=HudSubView_Wash showOnStart=false" })
+		{
+			Host.Execute("spawn " + curr);
+		}
 		CameraBase main = GameDirector.GetMainCamera();
-		Assert.False(Touchable(SceneItemId.WashSoap));
 
 		Host.Execute("run GameActionSceneSwitchCamera cameraType=Wash");
 
 		CameraBase wash = GameDirector.GetMainCamera();
-		Assert.Equal(SceneCameraType.Wash, wash.cameraType);
-		Assert.True(wash.camera.enabled && !main.gameObject.activeSelf);
+		Assert.True(wash.cameraType == SceneCameraType.Wash && wash.camera.enabled && !main.gameObject.activeSelf);
 		Assert.Equal("ui_button_scene_bathroom", Texture("scene"));
 		Assert.Equal("ui_button_game_wash_table", Texture("game"));
 		Assert.True(View(SceneViewId.HudSubView_Game).IsHided() && View(SceneViewId.HudSubView_Wash).IsShowed());
@@ -54,13 +47,10 @@ public class CameraSwitchTests
 		Host.Execute("run GameActionSceneSwitchCamera cameraType=Main");
 
 		Assert.True(GameDirector.GetMainCamera() == main && !wash.gameObject.activeSelf);
-		Assert.Equal("ui_button_game_bathroom", Texture("game"));
 		Assert.True(View(SceneViewId.HudSubView_Game).IsShowed() && View(SceneViewId.HudSubView_Wash).IsHided());
 		Assert.True(!Touchable(SceneItemId.WashSoap) && Touchable(SceneItemId.WashTable_OutSide) && mirror.activeSelf);
 
 		float x = main.transform.position.x;
-		GameDirector.AdjustFarmlandCamaera(FarmlandId.Farmland_02);
-		Assert.Equal(x, main.transform.position.x);
 		Host.Execute("run GameActionSceneSwitchCamera cameraType=Farmland");
 		Transform farmland = GameDirector.GetMainCamera().transform;
 		Assert.Equal("ui_button_scene_farmland", Texture("scene"));

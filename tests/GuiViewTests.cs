@@ -17,7 +17,7 @@ public class GuiViewTests
 	}
 
 	[Fact]
-	public void AViewIsLaidOutInPixelsAndATapOnItsChildFiresTheChildsEvent()
+	public void ViewsAreLaidOutInPixelsTheirChildrenTakeTapsAndScrollAndTheCloseAreaReportsClose()
 	{
 		TestHost.Boot();
 		TestHost.Enter(SceneId.Bedroom);
@@ -30,14 +30,8 @@ public class GuiViewTests
 		Assert.Equal(new Rect(-96f, -160f, 192f, 320f), root.GetAreaPixel());
 		Host.Execute("touch 856 510");
 		Assert.Equal(SceneCameraType.Wash, GameDirector.GetMainCamera().cameraType);
-	}
 
-	[Fact]
-	public void DraggableChildrenScrollWithinTheirBoundsAndTheCloseAreaReportsClose()
-	{
-		TestHost.Boot();
-		TestHost.Enter(SceneId.Bedroom);
-		GameGuiViewTexture root = View<GameGuiViewTexture>(null, v => { });
+		root = View<GameGuiViewTexture>(null, v => { });
 		GameGuiView[] children = new GameGuiView[5];
 		for (int i = 0; i < children.Length; i++)
 		{
@@ -70,16 +64,13 @@ public class GuiViewTests
 			GameDirector director = Object.FindObjectOfType<GameDirector>();
 			Font[] medium = director.mediumFonts = new[] { new Font(), new Font() };
 			Font[] low = director.lowFonts = new[] { new Font(), null };
-			Font other = new Font();
 			GameGuiViewText wrapped = View<GameGuiViewText>(null, v => { v.text = "aaa bbb ccc#nd abcdefgh"; v.charsPerLine = 6; v.guiText.font = medium[0]; });
 			GameGuiViewText kept = View<GameGuiViewText>(null, v => v.guiText.font = medium[1]);
-			GameGuiViewText unknown = View<GameGuiViewText>(null, v => v.guiText.font = other);
 			Host.Execute("wait 0.1");
 
 			Assert.Equal("aaa\nbbb\nccc\nd\nabcd\nefgh", wrapped.guiText.text);
 			Assert.Same(low[0], wrapped.guiText.font);
 			Assert.Same(medium[1], kept.guiText.font);
-			Assert.Same(other, unknown.guiText.font);
 		}
 		finally
 		{

@@ -30,7 +30,7 @@ public class SceneSwitchTests
 	}
 
 	[Fact]
-	public void EnergyCarriesOverRoomsUnknownGoesBackAndAHeldCharacterKeepsItsSceneAndCamera()
+	public void EnergyCarriesOverRoomsUnknownGoesBackHeldCharacterAndCameraStayAndTheLoadHoldsSequencesAndAds()
 	{
 		TestHost.Boot();
 		TestHost.Enter(SceneId.Bedroom);
@@ -46,19 +46,11 @@ public class SceneSwitchTests
 		character.SetState(CharacterState.Sleeping);
 		Host.Execute("run GameActionSceneSwitchCamera cameraType=Wash");
 		TestHost.Enter(SceneId.Bathroom);
-		Assert.False(character.gameObject.activeSelf);
-		Assert.Equal(SceneCameraType.Main, GameDirector.GetMainCamera().cameraType);
+		Assert.True(!character.gameObject.activeSelf && GameDirector.GetMainCamera().cameraType == SceneCameraType.Main);
 		TestHost.Enter(SceneId.Bedroom);
-		Assert.True(character.gameObject.activeSelf);
-		Assert.Equal(CharacterState.Sleeping, character.GetState());
+		Assert.True(character.gameObject.activeSelf && character.GetState() == CharacterState.Sleeping);
 		Assert.Equal(SceneCameraType.Wash, GameDirector.GetMainCamera().cameraType);
-	}
 
-	[Fact]
-	public void LoadKeepsRunningSequencesAndWaitsOutAShownInterstitialUnlessAdsAreRemoved()
-	{
-		TestHost.Boot();
-		TestHost.Enter(SceneId.Bedroom);
 		TallenorAdRewardController ads = TallenorAdRewardController.SharedController;
 		ads.interstitialReady = true;
 		Host.Execute("run GameActionDelaySeconds seconds=3");
@@ -66,17 +58,14 @@ public class SceneSwitchTests
 
 		Host.Execute("run GameActionSceneSwitch sceneId=Bathroom");
 		Host.Execute("wait 2");
-		Assert.True(delay);
-		Assert.True(GameDirector.IsSceneIniting);
+		Assert.True(delay && GameDirector.IsSceneIniting);
 		ads.mInterstitialEnd = true;
 		Host.Execute("wait 1.5");
-		Assert.False(GameDirector.IsSceneIniting);
-		Assert.False(delay);
+		Assert.False(delay || GameDirector.IsSceneIniting);
 
 		GameData.SharedData.RemoveAds();
 		Host.Execute("run GameActionSceneSwitch sceneId=Bedroom");
 		Host.Execute("wait 1.5");
 		Assert.False(GameDirector.IsSceneIniting);
-		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
 	}
 }

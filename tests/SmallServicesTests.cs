@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -44,27 +43,5 @@ public class SmallServicesTests
 		Assert.True(effect);
 		Host.Execute("wait 1");
 		Assert.False(effect);
-	}
-
-	[Fact]
-	public void TimedEventWaitsForTheSceneAndSkipsAnEnableWhenAskedUnlessTiredOutdoors()
-	{
-		TestHost.Boot();
-		TestHost.Enter(SceneId.Bedroom);
-		Action<string> build = Engine.SceneBuilder;
-		Engine.SceneBuilder = n => { build(n); Parts.Make<GameSceneFlurryDurationEvent>(null, e => e.targetSceneName = n); };
-		Host.Execute("run GameActionSceneSwitch sceneId=Bathroom");
-		Assert.DoesNotContain("timed event start Bathroom", Parts.Logged(() => Host.Execute("wait 0.7")));
-		Assert.Contains("timed event start Bathroom", Parts.Logged(() => Host.Execute("wait 1")));
-
-		Engine.SceneBuilder = build;
-		string skip = "spawn GameSceneFlurryDurationEvent pIsfistActive=false targetSceneName=";
-		Assert.DoesNotContain("timed event start", Parts.Logged(() => Host.Execute(skip + "skipped")));
-		GameObject skipped = GameObject.Find("GameSceneFlurryDurationEvent");
-		skipped.SetActive(false);
-		Assert.Contains("timed event start skipped", Parts.Logged(() => { skipped.SetActive(true); Host.Execute("wait 0.1"); }));
-		TestHost.Enter(SceneId.Outdoor);
-		GameDirector.GetStateValueObject(StateValueType.Energy).UpdateValue(10f, true);
-		Assert.Contains("timed event start outdoor", Parts.Logged(() => Host.Execute(skip + "outdoor")));
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// What a scene file would hold, made by the tests: objects with fields set before they wake, sequences, the log.
+// What a scene file would hold, made by the tests (fields set before the object wakes), and the log.
 public static class Parts
 {
 	public static T Make<T>(Transform pParent, Action<T> pSet) where T : Component
@@ -17,10 +17,10 @@ public static class Parts
 		return found;
 	}
 
-	// A sequence switching the camera to pType, its end easy to see.
+	// A sequence that switches the camera to pType.
 	public static GameActionCollectionSERIARY Switching(SceneCameraType pType)
 	{
-		GameActionCollectionSERIARY tmp = new GameObject("Switch to " + pType).AddComponent<GameActionCollectionSERIARY>();
+		GameActionCollectionSERIARY tmp = new GameObject("Switch").AddComponent<GameActionCollectionSERIARY>();
 		Make<GameActionSceneSwitchCamera>(tmp.transform, a => a.cameraType = pType);
 		return tmp;
 	}
@@ -33,18 +33,18 @@ public static class Parts
 		try
 		{
 			pAction();
+			return tmpLog.ToString();
 		}
 		finally
 		{
 			Console.SetOut(tmpOut);
 		}
-		return tmpLog.ToString();
 	}
 }
 
 public class TouchRoutingTests
 {
-	// A wardrobe in the Bathroom at (2, 1, 0) whose tap switches to pType; returns its screen point.
+	// In the Bathroom a wardrobe at (2, 1, 0) whose tap switches the camera to pType; gives its screen point.
 	static string Wardrobe(SceneCameraType pType)
 	{
 		TestHost.Boot();
@@ -70,8 +70,7 @@ public class TouchRoutingTests
 		Engine.RegisterAsset("character_pajamas", model);
 		GameDirector.GetMainCharacter().UpdateCategory(CharacterCategory.Pajamas);
 		Object.FindObjectOfType<GameSceneCharacterManager>().touchCharacterLimbEvents = new[] { Parts.Make<GameEventTouchCharacterLimb>(null, e => { e.limbType = CharacterLimbType.Head; e.action = Parts.Switching(SceneCameraType.Wash); }) };
-		GameUiViewManager views = Object.FindObjectOfType<GameUiViewManager>();
-		views.touchViewEvents = new[] { Parts.Make<GameEventTouchUiViewItem>(null, e => { e.viewId = SceneViewId.HudLeft; e.itemId = "scene"; e.action = Parts.Switching(SceneCameraType.Swing); }) };
+		Object.FindObjectOfType<GameUiViewManager>().touchViewEvents = new[] { Parts.Make<GameEventTouchUiViewItem>(null, e => { e.viewId = SceneViewId.HudLeft; e.itemId = "scene"; e.action = Parts.Switching(SceneCameraType.Swing); }) };
 		Host.Execute("wait 0.1");
 
 		Host.Execute("touch 480 320");
@@ -90,23 +89,20 @@ public class TouchRoutingTests
 		Transform camera = GameDirector.GetMainCamera().transform;
 		float x = camera.position.x;
 		Host.Execute("drag " + item + " 150 0");
-		Assert.True(camera.position.x < x - 0.05f);
-		Assert.Equal(SceneCameraType.Main, Camera());
+		Assert.True(camera.position.x < x - 0.05f && Camera() == SceneCameraType.Main);
 		Host.Execute("wait 3");
 		Assert.Equal(x, camera.position.x, 3);
 
 		Action<GameGuiViewTexturePopup> fullScreen = p => { p.area = new Rect(-0.5f, -0.5f, 1f, 1f); p.touchType = UITouchType.CanTouch; };
 		GameGuiViewTexturePopup first = Parts.Make(null, fullScreen), second = Parts.Make(null, fullScreen);
-		Host.Execute("wait 0.1");
-		second.StartCoroutine(second.Hide());
-		Host.Execute("wait 0.1");
-		Host.Execute("touch " + item);
-		Assert.False(GameDirector.IsGamePlaying());
-		Assert.Equal(SceneCameraType.Main, Camera());
-		first.StartCoroutine(first.Hide());
-		Host.Execute("wait 0.1");
-		Host.Execute("touch " + item);
-		Assert.True(GameDirector.IsGamePlaying());
-		Assert.Equal(SceneCameraType.Wash, Camera());
+		foreach (GameGuiViewTexturePopup curr in new[] { second, first })
+		{
+			Host.Execute("wait 0.1");
+			Assert.True(!GameDirector.IsGamePlaying() && Camera() == SceneCameraType.Main);
+			curr.StartCoroutine(curr.Hide());
+			Host.Execute("wait 0.1");
+			Host.Execute("touch " + item);
+		}
+		Assert.True(GameDirector.IsGamePlaying() && Camera() == SceneCameraType.Wash);
 	}
 }

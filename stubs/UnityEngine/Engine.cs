@@ -313,12 +313,13 @@ namespace UnityEngine
 					curr.gameObject.destroyed = true;
 					objects.Remove(curr.gameObject);
 				}
-				else if (g == null)
+				else if ((object)g == null)
 				{
 					curr.gameObject.components.Remove(curr);
 				}
 			}
-			if (g != null)
+			// g reads as null by now (destroyed): compared as a plain reference
+			if ((object)g != null)
 			{
 				g.transform.Attach(null);
 			}
