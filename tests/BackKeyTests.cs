@@ -18,7 +18,7 @@ public class BackKeyTests
 		Host.Execute("key escape");
 		Host.Execute("wait 2");
 		Assert.Equal(SceneId.Main, GameDirector.GetCurrSceneId());
-		Assert.Contains("Application.Quit", Parts.Logged(() => Host.Execute("key escape")));
+		Assert.Contains("Application.Quit", TestHost.Logged(() => Host.Execute("key escape")));
 	}
 
 	[Fact]

@@ -32,4 +32,21 @@ public class HostBootTests
 		Assert.Equal(1, PlayerPrefs.GetInt("continuous_days_present_per_day"));
 		Assert.True(GameDirector.IsGamePlaying());
 	}
+
+	// The plugin setup the director does at start, as the game's log shows it.
+	static string StartLog(string pOperatingSystem)
+	{
+		return TestHost.Logged(() => TestHost.Boot(pOperatingSystem: pOperatingSystem));
+	}
+
+	[Fact]
+	public void TextToSpeechAndTheAlertThemeStartFromAndroid4On()
+	{
+		string log = StartLog("Android OS 10 / API-29");
+		Assert.Contains("EtceteraAndroid.initTTS", log);
+		Assert.Contains("EtceteraAndroid.setAlertDialogTheme 2", log);
+
+		Assert.Contains("EtceteraAndroid.initTTS", StartLog("Android OS 4.4.2 / API-19"));
+		Assert.DoesNotContain("EtceteraAndroid.initTTS", StartLog("Android OS 2.3.7 / API-10"));
+	}
 }

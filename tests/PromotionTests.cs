@@ -6,22 +6,6 @@ using Xunit;
 // Issue 9, job 3: the promotion question, the app shelf, the more-apps and for-parents buttons.
 public class PromotionTests
 {
-	internal static string LogOf(Action pAction)
-	{
-		TextWriter tmpOut = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			pAction();
-		}
-		finally
-		{
-			Console.SetOut(tmpOut);
-		}
-		return log.ToString();
-	}
-
 	// The promotion question, then the more-games action, in one sequence run as a scene event runs it; the answer picked.
 	static string RunPromotion(PromotionAppId pId, string pAnswer)
 	{
@@ -36,7 +20,7 @@ public class PromotionTests
 		moreGamesObj.AddComponent<GameActionMoreGamesShow>();
 		sequenceObj.SetActive(true);
 		Engine.Step();
-		return LogOf(() =>
+		return TestHost.Logged(() =>
 		{
 			Assert.True(GameDirector.RunAction(sequence));
 			Engine.Step();
@@ -69,7 +53,7 @@ public class PromotionTests
 		Assert.Contains("show more games.", log);
 		Assert.DoesNotContain("AppShelfShow", log);
 		Host.Execute("shelf");
-		Assert.Contains("AppShelfShow moreApps", LogOf(() => Host.Execute("run GameActionMoreGamesShow")));
+		Assert.Contains("AppShelfShow moreApps", TestHost.Logged(() => Host.Execute("run GameActionMoreGamesShow")));
 	}
 
 	[Fact]
@@ -104,12 +88,24 @@ public class PromotionTests
 
 		button.Press(true);
 		Assert.False(GameDirector.GetTouchEnable);
-		Assert.Contains("OpenURL http://kidsgames.example/PrivacyPolicy.html", LogOf(() => button.Press(false)));
+		Assert.Contains("OpenURL http://kidsgames.example/PrivacyPolicy.html", TestHost.Logged(() => button.Press(false)));
 		Assert.False(GameDirector.GetTouchEnable);
 		Engine.Step();
 		Assert.True(GameDirector.GetTouchEnable);
 
 		TestHost.Boot();
 		Assert.Equal("ui_texture_for_parent_en", GameForParentUIController.ForParentUIController.selfUIWidget.mainTexture.name);
+	}
+
+	[Fact]
+	public void APromotionWithNoIdEndsItsSequence()
+	{
+		TestHost.Boot();
+		Host.Execute("run GameActionGetPromotionApp");
+
+		// The director starts a sequence again only once it has ended.
+		GameActionCollectionSERIARY sequence = GameObject.Find("Host Sequence GameActionGetPromotionApp").GetComponent<GameActionCollectionSERIARY>();
+		Assert.True(GameDirector.RunAction(sequence));
+		Assert.False(EtceteraAndroid.IsAlertShowing);
 	}
 }

@@ -9,7 +9,7 @@ public class SmallServicesTests
 	{
 		TestHost.Boot();
 		TestHost.Enter(SceneId.Bedroom);
-		string log = Parts.Logged(() => { GameDirector.PlaySound("sound_click"); GameDirector.ShowHints("hello"); });
+		string log = TestHost.Logged(() => { GameDirector.PlaySound("sound_click"); GameDirector.ShowHints("hello"); });
 		Assert.Contains("AudioSource.PlayOneShot sound_click", log);
 		Assert.Contains("] :hello", log);
 
@@ -34,8 +34,8 @@ public class SmallServicesTests
 		Assert.True(GameDirector.RemoveParam(name));
 		Assert.Null(GameDirector.ReceiveParam(name));
 
-		Assert.Contains("timed event start bedroom", Parts.Logged(() => Host.Execute("spawn GameSceneFlurryDurationEvent targetSceneName=bedroom")));
-		Assert.Contains("timed event end bedroom", Parts.Logged(() => TestHost.Enter(SceneId.Bathroom)));
+		Assert.Contains("timed event start bedroom", TestHost.Logged(() => Host.Execute("spawn GameSceneFlurryDurationEvent targetSceneName=bedroom")));
+		Assert.Contains("timed event end bedroom", TestHost.Logged(() => TestHost.Enter(SceneId.Bathroom)));
 
 		Host.Execute("spawn ParticleEffectPlayer");
 		GameObject effect = GameObject.Find("ParticleEffectPlayer");

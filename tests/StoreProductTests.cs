@@ -37,7 +37,7 @@ public class StoreProductTests
 	public void RemovingAdsStopsTheInterstitialAndOwnsTheInAppRemovalToo()
 	{
 		TestHost.Boot();
-		Assert.Contains("InterstitialShow", PromotionTests.LogOf(() => TestHost.Enter(SceneId.Bedroom)));
+		Assert.Contains("InterstitialShow", TestHost.Logged(() => TestHost.Enter(SceneId.Bedroom)));
 		GameDirector.SetFlowerCount(200);
 
 		Host.Execute("buy RemoveAds");
@@ -46,6 +46,6 @@ public class StoreProductTests
 		Assert.True(GameData.SharedData.AdsIsRemoved);
 		Assert.True(GameDirector.GetProductProfile(ProductId.RemoveAds).IsPurchased());
 		Assert.True(GameDirector.GetAllFlowerProducts()["doll.remove_ads"].IsPurchased());
-		Assert.DoesNotContain("InterstitialShow", PromotionTests.LogOf(() => TestHost.Enter(SceneId.Bathroom)));
+		Assert.DoesNotContain("InterstitialShow", TestHost.Logged(() => TestHost.Enter(SceneId.Bathroom)));
 	}
 }

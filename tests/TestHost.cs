@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using UnityEngine;
 
-// Boots the game through the host's own setup on fresh player prefs, and enters a scene past its daily present.
+// Boots the game through the host's own setup on fresh player prefs, enters a scene past its daily present, and
+// catches what the game logs.
 public static class TestHost
 {
 	public static void Boot(int pWidth = 960, int pHeight = 640, SystemLanguage pLanguage = SystemLanguage.English, string pCountry = null, string pOperatingSystem = "Android OS 4.4.2")
@@ -15,11 +17,28 @@ public static class TestHost
 	{
 		Host.Execute("run GameActionSceneSwitch sceneId=" + pSceneId);
 		Host.Execute("wait 3");
-		GameGuiViewTexturePopupDailyPresent tmpPopup = Object.FindObjectOfType<GameGuiViewTexturePopupDailyPresent>();
+		GameGuiViewTexturePopupDailyPresent tmpPopup = UnityEngine.Object.FindObjectOfType<GameGuiViewTexturePopupDailyPresent>();
 		if (tmpPopup != null && tmpPopup.IsShowed())
 		{
 			Host.Execute("key escape");
 			Host.Execute("wait 1");
+		}
+	}
+
+	// What the game logs while pAction runs.
+	public static string Logged(Action pAction)
+	{
+		TextWriter tmpOut = Console.Out;
+		StringWriter tmpLog = new StringWriter();
+		Console.SetOut(tmpLog);
+		try
+		{
+			pAction();
+			return tmpLog.ToString();
+		}
+		finally
+		{
+			Console.SetOut(tmpOut);
 		}
 	}
 }
