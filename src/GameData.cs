@@ -1088,7 +1088,7 @@ public class GameData
 		SkinnedMeshRenderer characterRenderer = character.GetComponent<SkinnedMeshRenderer>();
 		if (tmpRenderer && characterRenderer)
 		{
-			List<Material> tmpMaterials = new List<Material>(tmpRenderer.sharedMaterials ?? new Material[0]);
+			List<Material> tmpMaterials = new List<Material>(tmpRenderer.sharedMaterials);
 			if (!tmpMaterials.Exists(m => m && m.name.StartsWith(character.faceMaterialName)))
 			{
 				Material tmpFace = Resources.Load(character.faceMaterialName + "_" + tmpName, typeof(Material)) as Material;

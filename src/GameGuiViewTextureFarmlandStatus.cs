@@ -3,7 +3,7 @@ using System;
 
 /// <summary>
 /// Status panel of the selected plot: the plant's icon, the time left until its next stage and a
-/// hint of what the plot needs. While shown it refreshes itself once a second.
+/// hint of what the plot needs.
 /// </summary>
 [RequireComponent(typeof(GUITexture))]
 [AddComponentMenu("Game/UI/GUI View (Texture) - Farmland Status")]
@@ -18,7 +18,6 @@ public class GameGuiViewTextureFarmlandStatus : GameGuiViewTexture
 	private GameGuiViewTexture plantIconView;
 	private GameGuiViewText remainingTimeView;
 	private GameGuiViewTexture hintView;
-	private float nextRefreshTime = 0;
 	
 	/// <summary>
 	/// A plot counts down to its bud until it has one, then to its harvest.
@@ -93,24 +92,8 @@ public class GameGuiViewTextureFarmlandStatus : GameGuiViewTexture
 		hintView = GetChildViewById(hintId) as GameGuiViewTexture;
 	}
 	
-	protected override void UpdateContent()
-	{
-		base.UpdateContent();
-		
-		if (state == UIViewState.Show && Time.time >= nextRefreshTime)
-		{
-			nextRefreshTime = Time.time + 1;
-			UpdatePlantInfo();
-			UpdateFarmlandHint();
-		}
-	}
-	
 	private static string FormatTime(TimeSpan pTime)
 	{
-		if (pTime < TimeSpan.Zero)
-		{
-			pTime = TimeSpan.Zero;
-		}
 		return string.Format("{0:00}:{1:00}:{2:00}", (int)pTime.TotalHours, pTime.Minutes, pTime.Seconds);
 	}
 }

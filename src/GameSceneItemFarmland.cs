@@ -2,34 +2,18 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// A farm plot. The selected plot is highlighted by tinting its material with focusColor; only one
-/// plot is highlighted at a time.
+/// A farm plot. The selected plot is highlighted by tinting its material with focusColor.
 /// </summary>
 [AddComponentMenu("Game/Scene/Farmland")]
 public class GameSceneItemFarmland : GameSceneItem
 {
 	public Color focusColor = new Color(1f, 1f, 0.6f, 1f);
 	
-	private static GameSceneItemFarmland focusedFarmland = null;
-	
 	private bool isFocused = false;
 	private Color normalColor = Color.white;
 	
 	public void SetFoucs(bool pFocus)
 	{
-		if (pFocus)
-		{
-			if (focusedFarmland && focusedFarmland != this)
-			{
-				focusedFarmland.SetFoucs(false);
-			}
-			focusedFarmland = this;
-		}
-		else if (focusedFarmland == this)
-		{
-			focusedFarmland = null;
-		}
-		
 		if (isFocused == pFocus)
 		{
 			return;

@@ -18,11 +18,14 @@ static class Steps
 
 	internal static T Child<T>(Component pParent, GameCondition pCondition = null) where T : GameAction
 	{
-		GameObject tmp = new GameObject(typeof(T).Name);
-		tmp.transform.parent = pParent.transform;
-		T action = tmp.AddComponent<T>();
-		action.condition = pCondition;
-		return action;
+		return Parts.Make<T>(pParent.transform, a => a.condition = pCondition);
+	}
+
+	// The host runs the action in a sequence of its own; the director starts a sequence again only once it has ended.
+	internal static GameActionCollectionSERIARY Run(string pCommand)
+	{
+		Host.Execute("run " + pCommand);
+		return GameObject.Find("Host Sequence " + pCommand.Split(' ')[0]).GetComponent<GameActionCollectionSERIARY>();
 	}
 
 	// a 1 s clip

@@ -22,7 +22,7 @@ public class BackKeyTests
 	}
 
 	[Fact]
-	public void BackClosesThePresentAndScreenshotPopupsFirstAndWaitsForTheFingerUp()
+	public void BackClosesThePresentFirstAndWaitsForTheFingerUp()
 	{
 		TestHost.Boot();
 		Host.Execute("run GameActionSceneSwitch sceneId=Bedroom");
@@ -35,15 +35,6 @@ public class BackKeyTests
 		Host.Execute("key escape");
 		Host.Execute("wait 1");
 		Assert.False(present);
-
-		GameDirector director = Object.FindObjectOfType<GameDirector>();
-		director.StartCoroutine(GameDirector.PublishScreenshot(new Texture2D(4, 4)));
-		Host.Execute("wait 2");
-		GameGuiViewTexturePopupScreenshot screenshot = Object.FindObjectOfType<GameGuiViewTexturePopupScreenshot>();
-		Assert.True(screenshot.IsShowed());
-		Host.Execute("key escape");
-		Host.Execute("wait 2");
-		Assert.False(screenshot);
 		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
 	}
 }

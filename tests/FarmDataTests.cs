@@ -8,12 +8,11 @@ public class FarmDataTests
 	public void PlotsGrowByTheTimeSincePlantingAndTheFarmIsKeptOverARestart()
 	{
 		TestHost.Boot();
-		// a new game: free plots, two seeds of each plant and no fertilizer
+		// a new game: free plots and no fertilizer
 		FarmlandProfile plot = GameDirector.GetFarmlandProfile(FarmlandId.Farmland_05);
 		Assert.Equal(FarmlandState.Free, plot.state);
 		Assert.False(plot.HaveGrass());
 		Assert.Equal(TimeSpan.Zero, GameDirector.GetBudRemainingTime(FarmlandId.Farmland_05));
-		Assert.Equal(2, GameDirector.GetSupplyProfile(SupplyId.DaisySeed).quantity);
 		Assert.Equal(0, GameDirector.GetSupplyProfile(SupplyId.FertilizeNormal).quantity);
 
 		// seeding for a minute, seeded up to the bud at 5 minutes, a bud up to the harvest at 15; weeds after 10

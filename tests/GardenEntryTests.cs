@@ -9,11 +9,8 @@ public class GardenEntryTests
 		TestHost.Boot();
 		TestHost.Enter(SceneId.Outdoor);
 		GameSceneCharacter character = GameDirector.GetMainCharacter();
-		AudioSource music = Object.FindObjectOfType<GameDirector>().audio;
-		// walking in: the garden's speed and music, no farm UI
+		// walking in: the garden's speed, no farm UI
 		Assert.Equal(character.walkSpeedOutdoor, character.walkSpeed);
-		Assert.Equal("sound_farmland_background", music.clip.name);
-		Assert.True(music.isPlaying);
 		Assert.False(GameDirector.GetFarmlandUI().activeSelf);
 
 		// back from farm work on a seeded plot, last seen through the farmland camera

@@ -58,26 +58,17 @@ public class GuiViewTests
 	public void TextIsWrappedAtWordEndsInTheFontForTheScreenLevel()
 	{
 		TestHost.Boot(480, 320);
-		try
-		{
-			TestHost.Enter(SceneId.Bedroom);
-			GameDirector director = Object.FindObjectOfType<GameDirector>();
-			Font[] medium = director.mediumFonts = new[] { new Font(), new Font() };
-			Font[] low = director.lowFonts = new[] { new Font(), null };
-			GameGuiViewText wrapped = View<GameGuiViewText>(null, v => { v.text = "aaa bbb ccc#nd abcdefgh"; v.charsPerLine = 6; v.guiText.font = medium[0]; });
-			GameGuiViewText kept = View<GameGuiViewText>(null, v => v.guiText.font = medium[1]);
-			Host.Execute("wait 0.1");
+		TestHost.Enter(SceneId.Bedroom);
+		GameDirector director = Object.FindObjectOfType<GameDirector>();
+		Font[] medium = director.mediumFonts = new[] { new Font(), new Font() };
+		Font[] low = director.lowFonts = new[] { new Font(), null };
+		GameGuiViewText wrapped = View<GameGuiViewText>(null, v => { v.text = "aaa bbb ccc#nd abcdefgh"; v.charsPerLine = 6; v.guiText.font = medium[0]; });
+		GameGuiViewText kept = View<GameGuiViewText>(null, v => v.guiText.font = medium[1]);
+		Host.Execute("wait 0.1");
 
-			Assert.Equal("aaa\nbbb\nccc\nd\nabcd\nefgh", wrapped.guiText.text);
-			Assert.Same(low[0], wrapped.guiText.font);
-			Assert.Same(medium[1], kept.guiText.font);
-		}
-		finally
-		{
-			// the font size a smaller screen leaves behind (mended under issue 10)
-			GameDirector.FONT_SCALE_FACTOR = 1f;
-			GameDirector.FONT_NORMAL_HEIGHT = 16;
-		}
+		Assert.Equal("aaa\nbbb\nccc\nd\nabcd\nefgh", wrapped.guiText.text);
+		Assert.Same(low[0], wrapped.guiText.font);
+		Assert.Same(medium[1], kept.guiText.font);
 	}
 
 	[Fact]

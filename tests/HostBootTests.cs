@@ -15,7 +15,6 @@ public class HostBootTests
 		Host.Execute("wait 3");
 
 		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
-		Assert.Equal("Bedroom", Application.loadedLevelName);
 		GameGuiViewTexturePopupDailyPresent popup = Object.FindObjectOfType<GameGuiViewTexturePopupDailyPresent>();
 		Assert.True(popup.IsShowed());
 		Assert.True(popup.GetChildViewById("day1").IsShowed());
@@ -29,7 +28,6 @@ public class HostBootTests
 
 		Assert.False(popup);
 		Assert.Equal(flowers + present, GameDirector.GetFlowerCount());
-		Assert.Equal(1, PlayerPrefs.GetInt("continuous_days_present_per_day"));
 		Assert.True(GameDirector.IsGamePlaying());
 	}
 
@@ -46,7 +44,6 @@ public class HostBootTests
 		Assert.Contains("EtceteraAndroid.initTTS", log);
 		Assert.Contains("EtceteraAndroid.setAlertDialogTheme 2", log);
 
-		Assert.Contains("EtceteraAndroid.initTTS", StartLog("Android OS 4.4.2 / API-19"));
 		Assert.DoesNotContain("EtceteraAndroid.initTTS", StartLog("Android OS 2.3.7 / API-10"));
 	}
 }

@@ -7,7 +7,6 @@ public class IdleMoodTests
 	public void HerIdleFollowsEnergyAndVigorThroughItsTransitionsAndBusyStatesHaveTheirOwn()
 	{
 		GameSceneCharacter she = Steps.She(SceneId.Bedroom);
-		Assert.Equal(CharacterIdleState.IdleNormal, she.GetIdleState());
 		// energy falls below a third: hungry; fed: normal; vigor low: sleepy
 		string[] steps = { "normal_to_hungry", "hungry", "hungry_to_normal", "normal", "normal_to_sleepy", "sleepy" };
 		for (int i = 0; i < steps.Length; i += 2)

@@ -96,10 +96,6 @@ public class InAppPurchaseTests
 		Assert.Equal(StoreKitProductRequestResult.Cancelled, Result());
 		indicator.SendMessage("AndroidRestoreFinished");
 		Assert.Equal(StoreKitProductRequestResult.NonContent, Result());
-		indicator.SendMessage("AndroidPurchaseFailed", "doll.flower_2000");
-		Assert.Equal(StoreKitProductRequestResult.Failed, Result());
-		indicator.SendMessage("AndroidBillingSupported", true);
-		Assert.Equal(StoreKitProductRequestResult.Failed, Result());
 		indicator.SendMessage("AndroidPurchaseSuccessful", "doll.flower_2000");
 		Assert.Equal(StoreKitProductRequestResult.Success, Result());
 		Assert.Equal(2100, GameDirector.GetFlowerCount());

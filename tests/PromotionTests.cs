@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,16 +7,9 @@ public class PromotionTests
 	// The promotion question, then the more-games action, in one sequence run as a scene event runs it; the answer picked.
 	static string RunPromotion(PromotionAppId pId, string pAnswer)
 	{
-		GameObject sequenceObj = new GameObject("Promotion Sequence");
-		sequenceObj.SetActive(false);
-		GameActionCollectionSERIARY sequence = sequenceObj.AddComponent<GameActionCollectionSERIARY>();
-		GameObject promotionObj = new GameObject("Promotion");
-		promotionObj.transform.parent = sequenceObj.transform;
-		promotionObj.AddComponent<GameActionGetPromotionApp>().promotionId = pId;
-		GameObject moreGamesObj = new GameObject("More Games");
-		moreGamesObj.transform.parent = sequenceObj.transform;
-		moreGamesObj.AddComponent<GameActionMoreGamesShow>();
-		sequenceObj.SetActive(true);
+		GameActionCollectionSERIARY sequence = Steps.Seq("Non");
+		Steps.Child<GameActionGetPromotionApp>(sequence).promotionId = pId;
+		Steps.Child<GameActionMoreGamesShow>(sequence);
 		Engine.Step();
 		return TestHost.Logged(() =>
 		{
@@ -101,11 +92,7 @@ public class PromotionTests
 	public void APromotionWithNoIdEndsItsSequence()
 	{
 		TestHost.Boot();
-		Host.Execute("run GameActionGetPromotionApp");
-
-		// The director starts a sequence again only once it has ended.
-		GameActionCollectionSERIARY sequence = GameObject.Find("Host Sequence GameActionGetPromotionApp").GetComponent<GameActionCollectionSERIARY>();
-		Assert.True(GameDirector.RunAction(sequence));
+		Assert.True(GameDirector.RunAction(Steps.Run("GameActionGetPromotionApp")));
 		Assert.False(EtceteraAndroid.IsAlertShowing);
 	}
 }

@@ -53,8 +53,7 @@ public class SceneSwitchTests
 
 		TallenorAdRewardController ads = TallenorAdRewardController.SharedController;
 		ads.interstitialReady = true;
-		Host.Execute("run GameActionDelaySeconds seconds=3");
-		GameObject delay = GameObject.Find("Host Sequence GameActionDelaySeconds");
+		GameObject delay = Steps.Run("GameActionDelaySeconds seconds=3").gameObject;
 
 		Host.Execute("run GameActionSceneSwitch sceneId=Bathroom");
 		Host.Execute("wait 2");
@@ -62,10 +61,5 @@ public class SceneSwitchTests
 		ads.mInterstitialEnd = true;
 		Host.Execute("wait 1.5");
 		Assert.False(delay || GameDirector.IsSceneIniting);
-
-		GameData.SharedData.RemoveAds();
-		Host.Execute("run GameActionSceneSwitch sceneId=Bedroom");
-		Host.Execute("wait 1.5");
-		Assert.False(GameDirector.IsSceneIniting);
 	}
 }

@@ -47,18 +47,13 @@ public class SeedBagHintTests
 	public void TheSeedBagArrowIsPlacedByTheAreaHeight()
 	{
 		TestHost.Boot();
-		GameObject bagObj = new GameObject("Seed Bag");
-		bagObj.SetActive(false);
-		GameGuiViewTextureTargetHintSeedBag bag = bagObj.AddComponent<GameGuiViewTextureTargetHintSeedBag>();
-		bag.showOnStart = false;
-		bag.childIds1 = bag.childIds2 = bag.childIds3 = bag.childIds4 = bag.childIds5 = bag.childIds6 = new string[0];
-		GameObject arrowObj = new GameObject("Arrow");
-		arrowObj.transform.parent = bagObj.transform;
-		GameGuiViewTexture arrow = arrowObj.AddComponent<GameGuiViewTexture>();
-		arrow.id = "arrow";
-		arrow.showOnStart = false;
-		arrow.position = new Vector2(0f, 0.25f);
-		bagObj.SetActive(true);
+		GameGuiViewTexture arrow = null;
+		GameGuiViewTextureTargetHintSeedBag bag = Parts.Make<GameGuiViewTextureTargetHintSeedBag>(null, b =>
+		{
+			b.showOnStart = false;
+			b.childIds1 = b.childIds2 = b.childIds3 = b.childIds4 = b.childIds5 = b.childIds6 = new string[0];
+			arrow = Parts.Make<GameGuiViewTexture>(b.transform, a => { a.id = "arrow"; a.showOnStart = false; a.position = new Vector2(0f, 0.25f); });
+		});
 		Engine.Step();
 
 		bag.StartCoroutine(bag.Show());

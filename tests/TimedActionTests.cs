@@ -3,16 +3,9 @@ using Xunit;
 
 public class TimedActionTests
 {
-	// The host runs the action in a sequence of its own; the director starts a sequence again only once it has ended.
-	static GameActionCollectionSERIARY Run(string pCommand)
-	{
-		Host.Execute("run " + pCommand);
-		return GameObject.Find("Host Sequence " + pCommand.Split(' ')[0]).GetComponent<GameActionCollectionSERIARY>();
-	}
-
 	static void HoldsWhileSuspended(string pCommand)
 	{
-		GameActionCollectionSERIARY sequence = Run(pCommand);
+		GameActionCollectionSERIARY sequence = Steps.Run(pCommand);
 		sequence.Suspend();
 		Host.Execute("wait 4");
 		Assert.False(GameDirector.RunAction(sequence), pCommand + " ended while suspended");
@@ -28,7 +21,7 @@ public class TimedActionTests
 	public void ADelayEndsWhenInterrupted()
 	{
 		TestHost.Boot();
-		GameActionCollectionSERIARY sequence = Run("GameActionDelaySeconds seconds=5");
+		GameActionCollectionSERIARY sequence = Steps.Run("GameActionDelaySeconds seconds=5");
 		sequence.Interrupt();
 		Host.Execute("wait 1");
 		Assert.True(GameDirector.RunAction(sequence));

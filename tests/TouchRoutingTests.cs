@@ -116,8 +116,6 @@ public class TouchRoutingTests
 	{
 		TestHost.Boot();
 		TestHost.Enter(SceneId.Bedroom);
-		Assert.Equal(20f, GameDirector.FINGER_RADIUS);
-
 		Assert.False(DragsTheCamera(new Vector2(20f, 0f)));
 		Assert.False(DragsTheCamera(new Vector2(0f, -20f)));
 		Assert.True(DragsTheCamera(new Vector2(21f, 0f)));

@@ -8,8 +8,6 @@ namespace UnityEngine
 	public enum WrapMode
 	{
 		Default = 0,
-		Once = 1,
-		Clamp = 1,
 		Loop = 2,
 		PingPong = 4,
 		ClampForever = 8
@@ -57,7 +55,6 @@ namespace UnityEngine
 		}
 
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 
 		public WrapMode wrapMode
 		{
@@ -86,11 +83,7 @@ namespace UnityEngine
 			set { IsPlaying(); Anchor(value); }
 		}
 
-		public bool enabled
-		{
-			get { return IsPlaying(); }
-			set { if (value) { Start(); } else { Halt(); } }
-		}
+		public bool enabled { get { return IsPlaying(); } }
 
 		void Anchor(float pTime)
 		{

@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
 		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11
@@ -16,12 +15,8 @@ namespace UnityEngine
 	{
 		Chinese = 6,
 		English = 10,
-		French = 14,
-		German = 15,
 		Japanese = 22,
-		Korean = 23,
-		Spanish = 34,
-		Unknown = 42
+		Korean = 23
 	}
 
 	public static class Application
@@ -31,7 +26,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static int targetFrameRate { get; set; } = -1;
-		public static string loadedLevelName { get; internal set; } = "";
 
 		public static string temporaryCachePath
 		{

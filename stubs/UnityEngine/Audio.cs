@@ -11,7 +11,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool playOnAwake = true;
-		public float volume = 1f;
 		bool playing;
 		float playStart;
 

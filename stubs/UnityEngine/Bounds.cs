@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Bounds: an axis-aligned box with Unity's ray test.
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Bounds
@@ -10,15 +8,7 @@ namespace UnityEngine
 
 		public Bounds(Vector3 pCenter, Vector3 pSize) { center = pCenter; extents = pSize * 0.5f; }
 
-		public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
+		public Vector3 size { get { return extents * 2f; } }
 
 		public bool IntersectRay(Ray ray)
 		{
@@ -57,11 +47,6 @@ namespace UnityEngine
 				far = Mathf.Min(far, Mathf.Max(t1, t2));
 			}
 			return near <= far;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", center, extents);
 		}
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 		public int cullingMask = -1;
-		public float depth;
 		public RenderTexture targetTexture;
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }

@@ -21,9 +21,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public bool CompareTag(string tag) { return go.tag == tag; }
 
 		// Called on each component of an Instantiate copy after the generic field copy.
 		internal virtual void AfterClone()

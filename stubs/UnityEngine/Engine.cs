@@ -64,7 +64,6 @@ namespace UnityEngine
 			Screen.SetResolution(960, 640, true);
 			Application.platform = RuntimePlatform.Android;
 			Application.systemLanguage = SystemLanguage.English;
-			Application.loadedLevelName = "";
 			Application.targetFrameRate = -1;
 			Application.temporaryCachePath = Path.Combine(Path.GetTempPath(), "unity_standin_cache");
 			SystemInfo.operatingSystem = "Android OS 4.4.2 / API-19";
@@ -130,7 +129,6 @@ namespace UnityEngine
 						DestroyNow(obj);
 					}
 				}
-				Application.loadedLevelName = curr.Key;
 				if (SceneBuilder != null)
 				{
 					SceneBuilder(curr.Key);

@@ -4,12 +4,7 @@ namespace UnityEngine
 {
 	public enum TextAnchor
 	{
-		UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
-	}
-
-	public enum TextAlignment
-	{
-		Left, Center, Right
+		MiddleLeft = 3
 	}
 
 	public class Font : Object
@@ -25,8 +20,6 @@ namespace UnityEngine
 	{
 		public GUIStyleState normal = new GUIStyleState();
 		public TextAnchor alignment;
-		public int fontSize;
-		public Font font;
 
 		public GUIStyle()
 		{
@@ -36,8 +29,6 @@ namespace UnityEngine
 		{
 			normal.textColor = other.normal.textColor;
 			alignment = other.alignment;
-			fontSize = other.fontSize;
-			font = other.font;
 		}
 	}
 
@@ -82,18 +73,10 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public int fontSize;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 		public Vector2 pixelOffset;
-		public float lineSpacing = 1f;
 		Material textMaterial;
 
-		public Material material
-		{
-			get { return textMaterial ?? (textMaterial = new Material()); }
-			set { textMaterial = value; }
-		}
+		public Material material { get { return textMaterial ?? (textMaterial = new Material()); } }
 
 		internal override void AfterClone()
 		{

@@ -8,13 +8,11 @@ namespace UnityEngine
 		Began,
 		Moved,
 		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 
@@ -40,7 +38,6 @@ namespace UnityEngine
 		static readonly List<KeyCode> keysUp = new List<KeyCode>();
 
 		public static int touchCount { get { return currTouches.Length; } }
-		public static Touch[] touches { get { return (Touch[])currTouches.Clone(); } }
 
 		public static Touch GetTouch(int index) { return currTouches[index]; }
 

@@ -15,10 +15,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objName; } set { objName = value; } }
 
-		public int GetInstanceID() { return instanceId; }
-
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
 		public override bool Equals(object other)
 		{
 			Object tmp = other as Object;

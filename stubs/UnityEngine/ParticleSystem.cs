@@ -22,12 +22,6 @@ namespace UnityEngine
 			playStart = Time.time;
 		}
 
-		public void Stop()
-		{
-			touched = true;
-			playing = false;
-		}
-
 		internal override void AfterClone()
 		{
 			playStart = Time.time;

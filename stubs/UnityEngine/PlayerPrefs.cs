@@ -44,28 +44,11 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s" + value); }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { string tmp = Get(key, 'i'); return tmp == null ? defaultValue : int.Parse(tmp, CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { string tmp = Get(key, 'f'); return tmp == null ? defaultValue : float.Parse(tmp, CultureInfo.InvariantCulture); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
+		public static int GetInt(string key) { string tmp = Get(key, 'i'); return tmp == null ? 0 : int.Parse(tmp, CultureInfo.InvariantCulture); }
+		public static string GetString(string key) { return Get(key, 's') ?? ""; }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
 	}
 }

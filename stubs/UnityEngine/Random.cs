@@ -7,8 +7,6 @@ namespace UnityEngine
 
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-
 		internal static void Reset() { generator = new System.Random(1); }
 	}
 }

@@ -8,12 +8,10 @@ namespace UnityEngine
 
 		public Ray(Vector3 pOrigin, Vector3 pDirection) { mOrigin = pOrigin; mDirection = pDirection.normalized; }
 
-		public Vector3 origin { get { return mOrigin; } set { mOrigin = value; } }
-		public Vector3 direction { get { return mDirection; } set { mDirection = value.normalized; } }
+		public Vector3 origin { get { return mOrigin; } }
+		public Vector3 direction { get { return mDirection; } }
 
 		public Vector3 GetPoint(float distance) { return mOrigin + mDirection * distance; }
-
-		public override string ToString() { return "Origin: " + mOrigin + ", Dir: " + mDirection; }
 	}
 
 	public struct RaycastHit

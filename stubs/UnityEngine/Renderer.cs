@@ -20,15 +20,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material[] sharedMaterials = new Material[0];
 		bool instanced;
-
-		public Material sharedMaterial
-		{
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { if (sharedMaterials.Length == 0) { sharedMaterials = new Material[1]; } sharedMaterials[0] = value; }
-		}
 
 		// Reading gives this renderer its own copies of its shared materials, once.
 		public Material[] materials
@@ -50,14 +43,9 @@ namespace UnityEngine
 				}
 				return sharedMaterials;
 			}
-			set { sharedMaterials = value; instanced = true; }
 		}
 
-		public Material material
-		{
-			get { return materials.Length > 0 ? materials[0] : null; }
-			set { sharedMaterial = value; instanced = true; }
-		}
+		public Material material { get { return materials.Length > 0 ? materials[0] : null; } }
 
 		internal override void AfterClone()
 		{

@@ -7,13 +7,8 @@ namespace UnityEngine
 	{
 		readonly byte[] data;
 
-		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text))
-		{
-		}
-
 		internal TextAsset(byte[] pData) { data = pData; }
 
 		public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return data; } }
 	}
 }

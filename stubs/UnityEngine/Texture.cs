@@ -6,10 +6,8 @@ namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
 		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
+		RGBA32 = 4
 	}
 
 	public class Texture : Object
@@ -21,13 +19,11 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
-		public int depth;
 
 		public RenderTexture(int pWidth, int pHeight, int pDepth)
 		{
 			width = pWidth;
 			height = pHeight;
-			depth = pDepth;
 		}
 
 		public void Release()
@@ -59,9 +55,6 @@ namespace UnityEngine
 		}
 
 		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = Stored(color); }
-		public Color[] GetPixels() { return GetPixels(0, 0, width, height); }
-		public void SetPixels(Color[] colors) { SetPixels(0, 0, width, height, colors); }
 
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{

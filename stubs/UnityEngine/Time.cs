@@ -7,6 +7,5 @@ namespace UnityEngine
 		public static float deltaTime { get { return 0.02f; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static int frameCount { get { return Engine.frame; } }
-		public static float realtimeSinceStartup { get { return (float)Engine.time; } }
 	}
 }
