@@ -47,6 +47,7 @@ public class GameActionCharacterEatFood : GameAction
 				
 				GameLoadingIndicator sceneSwitcher =
 					GameDirector.GetMainLoadingIndicator();
+				GameDirector.EnableGamePlay(false);
 				yield return StartCoroutine(
 					sceneSwitcher.SwitchScene(SceneId.Storeroom, true, true, false));
 				

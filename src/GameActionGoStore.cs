@@ -22,6 +22,7 @@ public class GameActionGoStore : GameAction {
             GameDirector.SetExpectedProductType (defaultProductType);
 
             GameLoadingIndicator sceneSwitcher = GameDirector.GetMainLoadingIndicator ();
+            GameDirector.EnableGamePlay (false);
 
             yield return StartCoroutine (sceneSwitcher.SwitchScene (SceneId.Storeroom, true, true, false));
 

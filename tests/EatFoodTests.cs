@@ -18,5 +18,9 @@ public class EatFoodTests
 		Steps.Do("run GameActionCharacterEatFood foodId=Water", "alert Yes", "wait 3");
 		Assert.Equal(SceneId.Storeroom, GameDirector.GetCurrSceneId());
 		Assert.Equal(ProductType.Food, GameDirector.GetExpectedProductType());
+		TestHost.Enter(SceneId.Bedroom);
+		float before = energy.GetValue();
+		Host.Execute("wait 30");
+		Assert.True(energy.GetValue() < before);
 	}
 }

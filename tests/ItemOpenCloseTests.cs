@@ -28,5 +28,9 @@ public class ItemOpenCloseTests
 		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
 		Steps.Do("run GameActionGoStore defaultProductType=Food", "alert Yes", "wait 3");
 		Assert.Equal("Storeroom Food", GameDirector.GetCurrSceneId() + " " + GameDirector.GetExpectedProductType());
+		TestHost.Enter(SceneId.Bedroom);
+		float before = GameDirector.GetStateValueObject(StateValueType.Vigor).GetValue();
+		Host.Execute("wait 30");
+		Assert.True(GameDirector.GetStateValueObject(StateValueType.Vigor).GetValue() < before);
 	}
 }
