@@ -41,6 +41,9 @@ public class DailyPresentTests
 		Assert.Single(Object.FindObjectsOfType(typeof(GameGuiViewTexturePopupDailyPresent)));
 		Assert.Equal(flowers, GameDirector.GetFlowerCount());
 
+		// the mask keeps a tap on the HUD's back button from the scene
+		Steps.Do("touch 48 576", "wait 3");
+		Assert.Equal(SceneId.Bedroom, GameDirector.GetCurrSceneId());
 		Host.Execute("key escape");
 		Host.Execute("wait 1");
 		Assert.False(popup);

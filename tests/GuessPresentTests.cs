@@ -20,6 +20,7 @@ public class GuessPresentTests
 		Assert.False(GameDirector.IsGamePlaying());
 		Assert.Equal(count, chocolate.quantity);
 		Assert.False(PlayerPrefs.HasKey("last_date_present_guess"));
+		Steps.Do("touch 48 576", "wait 3");
 
 		Host.Execute("hide Popup_PresentChocolate");
 		Host.Execute("wait 1");
