@@ -485,7 +485,7 @@ public class GameData
 			photoStickerInfos.Add(currId, tmpSticker);
 		}
 		
-		// outfits: locked while sold and not a starter; bath outfits can't dance; the model and a
+		// outfits: locked unless a starter, until bought; bath outfits can't dance; the model and a
 		// clip model per animation after the outfit's name; each dance shows the outfit's prop,
 		// each rock-paper-scissors throw the hand prop
 		categoryLockFlags = new Dictionary<CharacterCategory, bool>();
@@ -503,9 +503,7 @@ public class GameData
 				continue;
 			}
 			string tmpName = "anim_" + ToResName(currCategory.ToString()) + "_";
-			StoreProduct tmpProduct;
-			categoryLockFlags.Add(currCategory, productInfos.TryGetValue(ParseOrDefault("Clothes_" + currCategory, ProductId.Unknown), out tmpProduct)
-				&& Array.IndexOf(STARTER_CATEGORIES, currCategory) < 0);
+			categoryLockFlags.Add(currCategory, Array.IndexOf(STARTER_CATEGORIES, currCategory) < 0);
 			categoryCanDanceFlags.Add(currCategory, !currCategory.ToString().StartsWith("Bath"));
 			categoryPhotoStickerIds.Add(currCategory, GetPhotoStickerIdRule(currCategory));
 			categoryPhotoPoses.Add(currCategory, tmpPhotoPoses);

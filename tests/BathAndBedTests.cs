@@ -14,6 +14,9 @@ public class BathAndBedTests
 		Host.Execute("wait 2");
 		Assert.True(tub.IsOpened() && she.GetCategory() == CharacterCategory.Bathed);
 		Assert.Equal(GameObject.FindWithTag("RoadPoint_BathTub").transform.position, she.transform.position);
+		// the bath outfit is not the one to go back to
+		Steps.Do("run GameActionSceneSwitch sceneId=Dressingroom", "wait 3");
+		Assert.Equal(CharacterCategory.Pajamas, GameDirector.GetMainCharacter().GetCategory());
 	}
 
 	[Fact]
