@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// One plot. A planted plot grows by wall-clock time since planting: Seeding, Seeded, Bud, then
+/// One plot. A planted plot grows by wall-clock time since planting: Seeded, Seeding, Bud, then
 /// Mature; weeds come back a while after planting or the last weeding.
 /// </summary>
 public class FarmlandProfile
@@ -43,11 +43,11 @@ public class FarmlandProfile
 		double tmpSeconds = (DateTime.Now - plantTime).TotalSeconds;
 		if (tmpSeconds < SEEDED_SECONDS)
 		{
-			state = FarmlandState.Seeding;
+			state = FarmlandState.Seeded;
 		}
 		else if (tmpSeconds < BUD_SECONDS)
 		{
-			state = FarmlandState.Seeded;
+			state = FarmlandState.Seeding;
 		}
 		else if (tmpSeconds < MATURE_SECONDS)
 		{

@@ -15,9 +15,9 @@ public class FarmDataTests
 		Assert.Equal(TimeSpan.Zero, GameDirector.GetBudRemainingTime(FarmlandId.Farmland_05));
 		Assert.Equal(0, GameDirector.GetSupplyProfile(SupplyId.FertilizeNormal).quantity);
 
-		// seeding for a minute, seeded up to the bud at 5 minutes, a bud up to the harvest at 15; weeds after 10
+		// seeded for a minute, seeding up to the bud at 5 minutes, a bud up to the harvest at 15; weeds after 10
 		int[] ages = { 30, 100, 400, 700, 1000 };
-		FarmlandState[] states = { FarmlandState.Seeding, FarmlandState.Seeded, FarmlandState.Bud, FarmlandState.Bud, FarmlandState.Mature };
+		FarmlandState[] states = { FarmlandState.Seeded, FarmlandState.Seeding, FarmlandState.Bud, FarmlandState.Bud, FarmlandState.Mature };
 		for (int i = 0; i < ages.Length; i++)
 		{
 			Host.Execute("plot Farmland_05 Daisy " + ages[i]);

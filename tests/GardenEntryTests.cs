@@ -15,7 +15,7 @@ public class GardenEntryTests
 
 		// back from farm work on a seeded plot, last seen through the farmland camera
 		Host.Execute("state FarmWork");
-		Host.Execute("plot Farmland_01 TulipRed 100");
+		Host.Execute("plot Farmland_01 TulipRed 30");
 		Host.Execute("run GameActionSceneSwitchCamera cameraType=Farmland");
 		Host.Execute("run GameActionSceneSwitch sceneId=Outdoor");
 		Host.Execute("wait 3");
@@ -25,7 +25,7 @@ public class GardenEntryTests
 		GameGuiView status = GameDirector.GetSceneViewInfo(SceneViewId.FarmlandStatus).viewEntry;
 		Assert.True(status.IsShowed());
 		Assert.Equal("ui_icon_plant_TulipRed", ((GameGuiViewTexture)status.GetChildViewById("plant")).texture.name);
-		Assert.StartsWith("00:03:", ((GameGuiViewText)status.GetChildViewById("time")).text);
+		Assert.StartsWith("00:04:", ((GameGuiViewText)status.GetChildViewById("time")).text);
 		Assert.Equal("ui_icon_plant_hint_water", ((GameGuiViewTexture)status.GetChildViewById("hint")).texture.name);
 		GameSceneItem plot = GameDirector.GetSceneItemInfo(SceneItemId.Farmland_01).itemEntry;
 		Assert.Equal(((GameSceneItemFarmland)plot).focusColor, plot.GetComponent<Renderer>().material.color);

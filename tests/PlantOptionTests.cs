@@ -47,12 +47,12 @@ public class PlantOptionTests
 		Host.Execute("wait 0.1");
 		Assert.Equal("weed gain", Buttons(options, enabled));
 		Assert.Equal("gain", Buttons(options, hinted));
-		Host.Execute("plot Farmland_01 RoseRed 100");
+		Host.Execute("plot Farmland_01 RoseRed 30");
 		options.SwitchHint();
 		Host.Execute("wait 0.1");
 		Assert.Equal("water", Buttons(options, enabled));
 		Assert.Equal("water", Buttons(options, hinted));
-		Host.Execute("plot Farmland_01 RoseRed 10");
+		Host.Execute("plot Farmland_01 RoseRed 100");
 		options.SwitchHint();
 		Host.Execute("wait 0.1");
 		Assert.Equal("water fertilize", Buttons(options, enabled));
