@@ -129,7 +129,10 @@ public class GameLoadingIndicator : MonoBehaviour
 	private void onTransactionsRestored(bool success)
 	{
 		Debug.Log("Transactions restored.");
-		productRequestResult = success ? StoreKitProductRequestResult.Success : StoreKitProductRequestResult.Failed;
+		if (isBillingRestoring)
+		{
+			productRequestResult = success ? StoreKitProductRequestResult.Success : StoreKitProductRequestResult.Failed;
+		}
 		if (success)
 		{
 			mIsRestoreSucceed = true;
@@ -441,12 +444,14 @@ public class GameLoadingIndicator : MonoBehaviour
 		if (Application.platform == RuntimePlatform.IPhonePlayer ||
 			Application.platform == RuntimePlatform.Android)
 		{
+			isBillingRestoring = true;
 			Unibiller.restoreTransactions();
 			
 			while(productRequestResult == StoreKitProductRequestResult.NonConnection) 
 			{
 				yield return new WaitForEndOfFrame();
 			}
+			isBillingRestoring = false;
 		}
 		else
 		{

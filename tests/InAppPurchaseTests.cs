@@ -22,6 +22,8 @@ public class InAppPurchaseTests
 		Host.Execute("store");
 		Assert.Equal("$29.99", GameDirector.GetAllFlowerProducts()["doll.flower_infinite"].localizedPrice);
 
+		// a restore that reports before the purchase reads its answer leaves the answer as it is
+		Unibiller.onPurchaseCancelled += curr => Unibiller.restoreTransactions();
 		Host.Execute("buy doll.flower_2000");
 		Assert.Equal(StoreKitProductRequestResult.Cancelled, Result());
 		Assert.Equal(100, GameDirector.GetFlowerCount());
