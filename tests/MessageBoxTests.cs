@@ -9,6 +9,8 @@ public class MessageBoxTests
 		TestHost.Boot();
 		Host.Execute("call ShowMessageBox Info Buy? No Yes");
 		Assert.True(EtceteraAndroid.IsAlertShowing);
+		// the alert is modal: a tap does not reach the game
+		Assert.DoesNotContain("Exception", TestHost.Logged(() => Host.Execute("touch 480 320")));
 		Host.Execute("alert Yes");
 		Assert.Equal("Yes", GameDirector.GetMessageBoxClickedButtonText());
 
