@@ -120,7 +120,6 @@ public class GameData
 		currSceneId = SceneId.Initialization;
 		currModelObj = null;
 		flowerProductInfoUpdated = false;
-		mInterstitialsFinishedTime = 0f;
 		
 		expectedSceneId = SceneId.Unknown;
 		expectedCategory = CharacterCategory.Pajamas;
@@ -672,7 +671,16 @@ public class GameData
 	
 	private static bool TryParse<T>(string pName, out T pValue) where T : struct
 	{
-		return Enum.TryParse<T>(pName, true, out pValue) && Enum.IsDefined(typeof(T), pValue) && !char.IsDigit(pName[0]);
+		foreach (string currName in Enum.GetNames(typeof(T)))
+		{
+			if (string.Equals(currName, pName, StringComparison.OrdinalIgnoreCase))
+			{
+				pValue = (T)Enum.Parse(typeof(T), currName);
+				return true;
+			}
+		}
+		pValue = default(T);
+		return false;
 	}
 	
 	private static T ParseOrDefault<T>(string pName, T pDefault) where T : struct

@@ -5,7 +5,7 @@ public class GameEventTouchUiViewItem : MonoBehaviour
 {
 	public SceneViewId					viewId;
 	/// <summary>
-	/// Id of the touched child view (GameGuiView.id); empty reacts to a touch anywhere on the view.
+	/// Id of the touched child view (GameGuiView.id).
 	/// </summary>
 	public string						itemId;
 	public GameActionCollectionSERIARY	action;
@@ -19,7 +19,7 @@ public class GameEventTouchUiViewItem : MonoBehaviour
 	{
 		if (pView.viewId != viewId)
 			return false;
-		return string.IsNullOrEmpty(itemId) || pView.IsTouchedItem(itemId);
+		return pView.IsTouchedItem(itemId);
 	}
 	
 	public bool TriggerAction (int paramName = -1)

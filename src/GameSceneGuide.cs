@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// The scene's guide. GameDirector finds it on the object tagged with its guideTag and hands it out

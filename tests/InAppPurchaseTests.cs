@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 9, job 2: in-app purchases through GameLoadingIndicator and the billing stand-in (unpaid unless a test marks it paid).
+// In-app purchases through GameLoadingIndicator and the billing stand-in (unpaid unless a test marks it paid).
 public class InAppPurchaseTests
 {
 	static StoreKitProductRequestResult Result()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 9, job 3: the promotion question, the app shelf, the more-apps and for-parents buttons.
+// The promotion question, the app shelf, the more-apps and for-parents buttons.
 public class PromotionTests
 {
 	// The promotion question, then the more-games action, in one sequence run as a scene event runs it; the answer picked.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 9, job 1: store products bought with flowers, through the host's `buy` (the store scene's part).
+// Store products bought with flowers, through the host's `buy` (the store scene's part).
 public class StoreProductTests
 {
 	[Fact]

@@ -6,9 +6,17 @@ using UnityEngine;
 // catches what the game logs.
 public static class TestHost
 {
+	static readonly string PREFS = Path.Combine(Path.GetTempPath(), "game_tests_playerprefs_" + System.Environment.ProcessId + ".json");
+
+	// the run's player prefs file goes when the run ends, as the host's does
+	static TestHost()
+	{
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(PREFS);
+	}
+
 	public static void Boot(int pWidth = 960, int pHeight = 640, SystemLanguage pLanguage = SystemLanguage.English, string pCountry = null, string pOperatingSystem = "Android OS 4.4.2")
 	{
-		Engine.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "game_tests_playerprefs_" + System.Environment.ProcessId + ".json");
+		Engine.PlayerPrefsPath = PREFS;
 		File.Delete(Engine.PlayerPrefsPath);
 		Host.Boot(pWidth, pHeight, pLanguage, pCountry, pOperatingSystem);
 	}

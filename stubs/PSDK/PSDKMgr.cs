@@ -1,4 +1,4 @@
-// Stand-in for the TabTale PSDK manager: consumes no back key.
+// Stand-in for the publishing SDK's manager: consumes no back key.
 namespace TabTale.Plugins.PSDK
 {
 	public class PSDKMgr
