@@ -40,10 +40,12 @@ public class CharacterAnimationModelProfile
 		}
 		if (!itemObj.animation)
 		{
+			Object.Destroy(itemObj);
 			return false;
 		}
 		if (itemObj.animation.GetClipCount() <= 0)
 		{
+			Object.Destroy(itemObj);
 			return false;
 		}
 		
@@ -123,10 +125,12 @@ public class CharacterAnimationModelProfile
 		}
 		if (!itemObj.animation)
 		{
+			Object.Destroy(itemObj);
 			return false;
 		}
 		if (itemObj.animation.GetClipCount() <= 0)
 		{
+			Object.Destroy(itemObj);
 			return false;
 		}
 		

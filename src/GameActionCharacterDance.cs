@@ -42,7 +42,7 @@ public class GameActionCharacterDance : GameAction
         }
 
         bool cdOpened = false;
-        if (CDPhonograph.gameObject.activeInHierarchy)
+        if (CDPhonograph && CDPhonograph.gameObject.activeInHierarchy)
         {
             StartCoroutine(CDPhonograph.Jump());
         }
@@ -53,9 +53,10 @@ public class GameActionCharacterDance : GameAction
         {
             yield return new WaitForFixedUpdate();
             // The phonograph opens once its jump has finished.
-            if (CDPhonograph.gameObject.activeInHierarchy && !cdOpened && !CDPhonograph.IsJumping())
+            if (CDPhonograph && CDPhonograph.gameObject.activeInHierarchy && !cdOpened && !CDPhonograph.IsJumping())
             {
                 StartCoroutine(CDPhonograph.Open());
+                cdOpened = true;
             }
             switch (actionEvent)
             {
@@ -94,7 +95,7 @@ public class GameActionCharacterDance : GameAction
             Destroy(item);
         }
         // A phonograph still jumping is rewound and stopped; otherwise it is closed.
-        if (CDPhonograph.gameObject.activeInHierarchy)
+        if (CDPhonograph && CDPhonograph.gameObject.activeInHierarchy)
         {
             if (CDPhonograph.IsJumping())
             {

@@ -20,7 +20,7 @@ public class GameActionCharacterEnterBathTub : GameAction
 		
 		character = GameDirector.GetMainCharacter();
 		
-		SceneItemProfile itemInfo = GameDirector.GetSceneItemInfo(SceneItemId.BathTub);
+		SceneItemProfile itemInfo = GameDirector.GetSceneItemInfo(bathTubId);
 		if (itemInfo != null)
 		{
 			bathTub = itemInfo.itemEntry;

@@ -30,9 +30,13 @@ public class GameActionCharacterSwing : GameActionCharacterPlayAnimation {
 			// The swing starts moving only after the enter animation finishes; on exit it stops
 			// before the exit animation plays.
 			yield return StartCoroutine (base.ActionProcess (paramName));
-			swing.StartSwing (); 
+			if (swing) {
+				swing.StartSwing (); 
+			}
 		} else {
-			swing.StopSwing ();
+			if (swing) {
+				swing.StopSwing ();
+			}
 			characterAnimationType = CharacterAnimation.Swing_Exit;
 			yield return StartCoroutine (base.ActionProcess (paramName));
 		}

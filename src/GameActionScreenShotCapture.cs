@@ -43,10 +43,10 @@ public class GameActionScreenshotCapture : GameAction {
 
         // 截屏区域,如果未设定,默认使用整屏(相对机器分辨率，按照比例设定，比如，x带边框宽度)
         if (captureArea.width <= 0) {
-            captureArea.width = Screen.width - captureArea.x * 2; // border=x
+            captureArea.width = 1.0f - captureArea.x * 2; // border=x
         }
         if (captureArea.height <= 0) {
-            captureArea.height = Screen.height - captureArea.y * 2; // border=x
+            captureArea.height = 1.0f - captureArea.y * 2; // border=x
         }
         // 全屏显示做闪光
         flashArea.Set (0, 0, Screen.width, Screen.height);

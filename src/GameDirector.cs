@@ -2027,7 +2027,7 @@ public class GameDirector : MonoBehaviour {
 		
 		if (mainMessageBoxIsShowing) 
 		{
-			if (Application.platform != RuntimePlatform.IPhonePlayer)
+			if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android)
 			{
 				mainMessageBox.TouchBegan(convertedPos);
 			}
@@ -2090,7 +2090,7 @@ public class GameDirector : MonoBehaviour {
 		
 		if (mainMessageBoxIsShowing) 
 		{
-			if (Application.platform != RuntimePlatform.IPhonePlayer)
+			if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android)
 			{
 				mainMessageBox.TouchMoved(touchMovedDeltaPosition);
 			}
@@ -2119,7 +2119,7 @@ public class GameDirector : MonoBehaviour {
 		
 		if (mainMessageBoxIsShowing) 
 		{
-			if (Application.platform != RuntimePlatform.IPhonePlayer)
+			if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android)
 			{
 				mainMessageBox.TouchEnded(pIsMoved);
 			}

@@ -137,11 +137,13 @@ public class GameGuiVIewTextureTargetHintPlantOption : GameGuiViewTextureTargetH
     }
 
     public void SwitchHint() {
-        // Stops everything on this view, including a running Show sequence and Hint, before
-        // recomputing.
-        StopAllCoroutines ();
+        // While Show still brings the buttons in, only the textures change and Show starts the
+        // hint at its end; once shown, the running Hint is stopped and chosen again.
         SetButtonTexture ();
-        StartCoroutine (ShowHint ());
+        if (state == UIViewState.Show) {
+            StopAllCoroutines ();
+            StartCoroutine (ShowHint ());
+        }
     }
 
     private IEnumerator ShowHint() {

@@ -120,15 +120,14 @@ public class GameGuiViewTextureMessageBox : GameGuiViewTexture
 	{
 		base.TouchEnded(pIsMoved);
 		
-		// Any touched child other than button one counts as button two, so touching the title or
-		// message also returns button two's text.
+		// Only a touch on one of the buttons answers; the title or message leaves the box open.
 		if (touchedChildView && !pIsMoved)
 		{
 			if (touchedChildView == childViewButton1)
 			{
 				touchedButtonText = childViewButton1Text.text;
 			}
-			else
+			else if (touchedChildView == childViewButton2)
 			{
 				touchedButtonText = childViewButton2Text.text;
 			}

@@ -14,20 +14,19 @@ public class GameMoreAppsShow : MonoBehaviour
 	void Start ()
 	{
 		mSelfScale = transform.localScale;
-		UIEventListener.Get(gameObject).onPress = OnSelfItemPress;  
 		if (targetMoreAppParent == null)
 		{
 			targetMoreAppParent = transform.parent.gameObject;
 		}
 		
-		// The press handler is hooked before the duplicate check, so a destroyed duplicate still
-		// had its press handler set.
+		// A duplicate destroys itself before its press handler is hooked.
 		if(mMoreAppController != null)
 		{
 			Object.Destroy(this);
 			return;
 		}
 		mMoreAppController = this;
+		UIEventListener.Get(gameObject).onPress = OnSelfItemPress;  
 	}
 	
 	void Update()

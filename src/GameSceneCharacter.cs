@@ -532,7 +532,7 @@ public class GameSceneCharacter : MonoBehaviour
         }
 
         // A state change during the transitions abandons the switch; idleState is then left
-        // unchanged.
+        // unchanged and the new state's idle, skipped while the transition played, starts.
         CharacterState lastState = state;
         for (int i = 0; i < idleAnims.Length - 1; ++i)
         {
@@ -547,6 +547,8 @@ public class GameSceneCharacter : MonoBehaviour
         }
         if (state != lastState)
         {
+            isSpecialIdle = false;
+            UpdateIdleState(true);
             yield break;
         }
         else

@@ -8,5 +8,5 @@ public class LanguageProfile
 	/// </summary>
 	public float charWidthFactor = 1f;
 	public float asciiCharWidthFactor = 1f;
-	public float lineSpacingFactor = 6f;
+	public float lineSpacingFactor = 1f;
 }

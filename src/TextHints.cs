@@ -62,7 +62,7 @@ public class TextHints : MonoBehaviour
 		if(!showGUIHints)
 			return;
 
-		if(currLines <= 0)
+		if(currLines <= 0 || maxDisplayLines <= 1)
 		{
 			currLines	=	1;
 			hintsText	=	message;

@@ -23,5 +23,16 @@ public class DanceTests
 		cd.animation["jump"].speed = 0.25f;
 		Steps.Do("run GameActionCharacterDance", "wait 1");
 		Assert.False(cd.IsJumping() || cd.IsOpened());
+
+		// with no phonograph in the room the dance still ends and its sequence goes on
+		Object.Destroy(cd.gameObject);
+		Engine.Step();
+		GameActionCollectionSERIARY seq = Steps.Seq("Non");
+		Steps.Child<GameActionCharacterDance>(seq);
+		Steps.Mark(seq, CharacterCategory.Yoga);
+		Engine.Step();
+		Assert.True(GameDirector.RunAction(seq));
+		Host.Execute("wait 2");
+		Assert.Equal(CharacterCategory.Yoga, she.GetCategory());
 	}
 }

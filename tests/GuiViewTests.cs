@@ -67,6 +67,8 @@ public class GuiViewTests
 		Host.Execute("wait 0.1");
 
 		Assert.Equal("aaa\nbbb\nccc\nd\nabcd\nefgh", wrapped.guiText.text);
+		// six lines of the 8-pixel font, the spacing unchanged but for the screen's scale
+		Assert.Equal(6 * 8.5f, wrapped.GetAreaPixel().height);
 		Assert.Same(low[0], wrapped.guiText.font);
 		Assert.Same(medium[1], kept.guiText.font);
 	}

@@ -18,6 +18,13 @@ public class IdleMoodTests
 			Assert.Equal("anim_pajamas_idle_" + steps[i + 1], she.GetIdleAnimationState().name);
 		}
 		string seen = she.GetIdleState() + " ";
+		// a bath begun while the way to the sleepy idle plays gets its idle once that step ends
+		she.SetState(CharacterState.Dancing);
+		she.SetState(CharacterState.Normal);
+		Assert.Equal("anim_pajamas_idle_normal_to_sleepy", she.GetIdleAnimationState().name);
+		she.SetState(CharacterState.Bathing);
+		Host.Execute("wait 1.5");
+		Assert.Equal(CharacterIdleState.IdleBathing, she.GetIdleState());
 		foreach (CharacterState curr in new[] { CharacterState.Dancing, CharacterState.Sleeping, CharacterState.Bathing,
 			CharacterState.Washing, CharacterState.Guessing, CharacterState.RPSing })
 		{

@@ -7,8 +7,13 @@ public class MessageBoxTests
 	public void OnAndroidTheNativeAlertAnswersThePickedButtonOrEmptyWhenCancelled()
 	{
 		TestHost.Boot();
+		// a finger down before the alert opens lifts while it is open
+		Input.SetTouches(new Touch(0, new Vector2(480, 320), Vector2.zero, TouchPhase.Began));
+		Engine.Step();
 		Host.Execute("call ShowMessageBox Info Buy? No Yes");
 		Assert.True(EtceteraAndroid.IsAlertShowing);
+		Input.SetTouches(new Touch(0, new Vector2(480, 320), Vector2.zero, TouchPhase.Ended));
+		Assert.DoesNotContain("Exception", TestHost.Logged(Engine.Step));
 		// the alert is modal: a tap does not reach the game
 		Assert.DoesNotContain("Exception", TestHost.Logged(() => Host.Execute("touch 480 320")));
 		Host.Execute("alert Yes");

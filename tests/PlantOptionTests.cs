@@ -31,7 +31,13 @@ public class PlantOptionTests
 		System.Func<GameGuiView, bool> hinted = v => v.guiTexture.color.r > 0.55f;
 		Assert.Equal("water weed fertilize", Buttons(options, enabled));
 		Assert.Equal("water", Buttons(options, v => v.IsShowed()));
-		Host.Execute("wait 5");
+		// a plot change just as a button comes in leaves it coming in
+		while (!options.GetChildViewById("weed").guiTexture.enabled)
+		{
+			Engine.Step();
+		}
+		options.SwitchHint();
+		Host.Execute("wait 1");
 		Assert.Equal("water weed", Buttons(options, v => v.IsShowed()));
 		Host.Execute("wait 5");
 		Assert.Equal("water weed fertilize", Buttons(options, v => v.IsShowed()));

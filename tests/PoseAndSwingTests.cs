@@ -43,5 +43,16 @@ public class PoseAndSwingTests
 		Assert.True(she.animation.IsPlaying("anim_pajamas_swing_exit") && !swing.isPlaying);
 		Host.Execute("wait 1");
 		Assert.Null(GameDirector.GetMainCamera().target);
+
+		// with no swing in the garden she still gets off and the sequence goes on
+		Object.Destroy(swing.gameObject);
+		Engine.Step();
+		GameActionCollectionSERIARY seq = Steps.Seq("Non");
+		Steps.Child<GameActionCharacterSwing>(seq).swingOn = false;
+		Steps.Mark(seq, CharacterCategory.Yoga);
+		Engine.Step();
+		Assert.True(GameDirector.RunAction(seq));
+		Host.Execute("wait 4");
+		Assert.Equal(CharacterCategory.Yoga, she.GetCategory());
 	}
 }

@@ -67,6 +67,15 @@ public class PromotionTests
 		TestHost.Enter(SceneId.Main);
 		Assert.Equal(50f, anchor.localPosition.y);
 		Assert.Equal(1f, forParent.alpha);
+
+		// a second more-apps button goes away without taking the touches with it when pressed
+		GameObject copy = (GameObject)Object.Instantiate(Resources.Load("more_apps_ui"));
+		Engine.Step();
+		UIEventListener button = UIEventListener.Get(copy.transform.GetChild(0).GetChild(0).gameObject);
+		button.Press(true);
+		button.Press(false);
+		Host.Execute("wait 1");
+		Assert.True(GameDirector.GetTouchEnable);
 	}
 
 	[Fact]

@@ -36,5 +36,14 @@ public class ScreenshotTests
 		Host.Execute("wait 2");
 		Assert.False(popup);
 		Assert.False(shot);
+
+		// an area left at zero size takes the whole render but its border
+		GameActionCollectionSERIARY seq = Steps.Seq("Non");
+		Parts.Make<GameActionScreenshotCapture>(seq.transform, a => { a.captureArea = new Rect(0.1f, 0.1f, 0f, 0f); a.gameObject.AddComponent<AudioSource>(); });
+		Engine.Step();
+		Assert.True(GameDirector.RunAction(seq));
+		Host.Execute("wait 1");
+		png = File.ReadAllBytes(GameDirector.GetScreenshotPath());
+		Assert.Equal(new byte[] { 0, 0, 3, 0, 0, 0, 1, 176 }, png[16..24]);
 	}
 }
