@@ -11,8 +11,8 @@ public class GameActionFertilizeOptionShowHide : GameAction {
     /// </summary>
     protected override IEnumerator ActionProcess (int paramName)
     {
-        GameGuiVIewTextureTargetHintPlantOption scene = GameDirector.GetSceneViewInfo(SceneViewId.PlantOption).viewEntry as
-            GameGuiVIewTextureTargetHintPlantOption;
+        GameGuiViewTextureTargetHintPlantOption scene = GameDirector.GetSceneViewInfo(SceneViewId.PlantOption).viewEntry as
+            GameGuiViewTextureTargetHintPlantOption;
         if (scene != null) {
             // Toggle mode ignores show and flips based on the background button's current state.
             if (switchShowHide) {

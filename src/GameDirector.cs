@@ -1672,7 +1672,7 @@ public class GameDirector : MonoBehaviour {
 				} 
 				else if (farmland.state != FarmlandState.Unknown) 
 				{
-					GameGuiVIewTextureTargetHintPlantOption targetHint = GetSceneViewInfo(SceneViewId.PlantOption).viewEntry as GameGuiVIewTextureTargetHintPlantOption;
+					GameGuiViewTextureTargetHintPlantOption targetHint = GetSceneViewInfo(SceneViewId.PlantOption).viewEntry as GameGuiViewTextureTargetHintPlantOption;
 					if (null != targetHint) 
 					{
 						targetHint.target = sceneItem.transform;

@@ -6,7 +6,7 @@ public class PlantOptionTests
 {
 	static readonly string[] BUTTONS = { "water", "weed", "fertilize", "gain" };
 
-	static GameGuiVIewTextureTargetHintPlantOption EnterOnPlot(string pPlant, int pSecondsAgo)
+	static GameGuiViewTextureTargetHintPlantOption EnterOnPlot(string pPlant, int pSecondsAgo)
 	{
 		TestHost.Boot();
 		TestHost.Enter(SceneId.Outdoor);
@@ -14,7 +14,7 @@ public class PlantOptionTests
 		Host.Execute("plot Farmland_01 " + pPlant + " " + pSecondsAgo);
 		Host.Execute("run GameActionSceneSwitch sceneId=Outdoor");
 		Host.Execute("wait 3");
-		return (GameGuiVIewTextureTargetHintPlantOption)GameDirector.GetSceneViewInfo(SceneViewId.PlantOption).viewEntry;
+		return (GameGuiViewTextureTargetHintPlantOption)GameDirector.GetSceneViewInfo(SceneViewId.PlantOption).viewEntry;
 	}
 
 	static string Buttons(GameGuiView pOptions, System.Func<GameGuiView, bool> pWhich)
@@ -26,7 +26,7 @@ public class PlantOptionTests
 	public void TheButtonsComeInTurnWithTexturesAndAHintByThePlotState()
 	{
 		// a bud grown over with weeds
-		GameGuiVIewTextureTargetHintPlantOption options = EnterOnPlot("RoseRed", 700);
+		GameGuiViewTextureTargetHintPlantOption options = EnterOnPlot("RoseRed", 700);
 		System.Func<GameGuiView, bool> enabled = v => ((GameGuiViewTexture)v).texture.name.EndsWith("_enable");
 		System.Func<GameGuiView, bool> hinted = v => v.guiTexture.color.r > 0.55f;
 		Assert.Equal("water weed fertilize", Buttons(options, enabled));
@@ -68,7 +68,7 @@ public class PlantOptionTests
 	[Fact]
 	public void TheFertilizerOptionsAreShownHiddenOrToggledByTheAction()
 	{
-		GameGuiVIewTextureTargetHintPlantOption options = EnterOnPlot("Daisy", 400);
+		GameGuiViewTextureTargetHintPlantOption options = EnterOnPlot("Daisy", 400);
 		string[] ids = { "fertilizeoptionbg", "fertilizeoptionnormal", "fertilizeoptionfast", "fertilizeoptionflash" };
 		Assert.False(options.IsFertilizeOptionShowed());
 

@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class GameGuiVIewTextureTargetHintPlantOption : GameGuiViewTextureTargetHint {
+public class GameGuiViewTextureTargetHintPlantOption : GameGuiViewTextureTargetHint {
 
     private GameGuiViewTexture gain;
     private GameGuiViewTexture gainBg;
