@@ -46,10 +46,10 @@ public class CameraPhotoPreview : CameraBase
 		character = GameDirector.GetMainCharacter();
 		characterTrans = character.transform;
 		mGestureIconViews = new GameGuiViewTexture[3];
-		GameObject pUiParentObj = GameObject.FindWithTag("Obj_UI_Parent");
-		if (pUiParentObj != null)
+		GameObject uiParentObj = GameObject.FindWithTag("Obj_UI_Parent");
+		if (uiParentObj != null)
 		{
-			AddUiGestureIcons(pUiParentObj.transform);
+			AddUiGestureIcons(uiParentObj.transform);
 		}
 
 		// Starts the vertical tilt at 0 clamped into the allowed range, so a range not containing
@@ -92,9 +92,9 @@ public class CameraPhotoPreview : CameraBase
 	/// Moving starts only when the drag begins on the character; CheckHitCharacter also records the
 	/// grab offset.
 	/// </summary>
-	private void OnSceneDragBegin(Vector2 pFingerPos, Vector2 pStartPos)
+	private void OnSceneDragBegin(Vector2 pFingerPos, Vector2 startPos)
 	{
-		if (!CheckHitCharacter(pStartPos))
+		if (!CheckHitCharacter(startPos))
 		{
 			return;
 		}
@@ -122,14 +122,14 @@ public class CameraPhotoPreview : CameraBase
 	}
 	
 	// two finger drag event
-	private void OnSceneTwoFingerDragBegin(Vector2 pFingerPos, Vector2 pStartPos)
+	private void OnSceneTwoFingerDragBegin(Vector2 pFingerPos, Vector2 startPos)
 	{
 		if (characterIsScaling)
 		{
 			return;
 		}
 		
-		if (!CheckHitCharacter(pStartPos))
+		if (!CheckHitCharacter(startPos))
 		{
 			return;
 		}
@@ -174,8 +174,8 @@ public class CameraPhotoPreview : CameraBase
 		}
 		
 		// The hit test uses the midpoint between the two fingers.
-		Vector3 pStartPos = (pFingerPos1 + pFingerPos2) / 2;
-		if (!CheckHitCharacter(pStartPos))
+		Vector3 startPos = (pFingerPos1 + pFingerPos2) / 2;
+		if (!CheckHitCharacter(startPos))
 		{
 			return;
 		}
@@ -255,25 +255,25 @@ public class CameraPhotoPreview : CameraBase
 			return;
 		}
 		
-		bool mDrag = !GameDirector.GestureDragIsUsed();
-		bool mPinch = !GameDirector.GesturePinchIsUsed();
-		bool m2Drag = !GameDirector.GestureTwoFingerDragIsUsed();
+		bool needDragIcon = !GameDirector.GestureDragIsUsed();
+		bool needPinchIcon = !GameDirector.GesturePinchIsUsed();
+		bool needTwoFingerDragIcon = !GameDirector.GestureTwoFingerDragIsUsed();
 
 		Vector2 iconPosition = new Vector2(-0.42f, 0.42f);
 		mGestureIconViews[0] = null;
-		if (mDrag)
+		if (needDragIcon)
 		{
 			iconPosition.x += 0.1f;
 			mGestureIconViews[0] = GenerateGestureIcon(pParent, "ui_icon_gesture_drag", iconPosition);
 		}
 		mGestureIconViews[1] = null;
-		if (mPinch)
+		if (needPinchIcon)
 		{
 			iconPosition.x += 0.1f;
 			mGestureIconViews[1] = GenerateGestureIcon(pParent, "ui_icon_gesture_pinch", iconPosition);
 		}
 		mGestureIconViews[2] = null;
-		if (m2Drag)
+		if (needTwoFingerDragIcon)
 		{
 			iconPosition.x += 0.1f;
 			mGestureIconViews[2] = GenerateGestureIcon(pParent, "ui_icon_gesture_drag_two", iconPosition);
@@ -282,24 +282,24 @@ public class CameraPhotoPreview : CameraBase
 
 	private GameGuiViewTexture GenerateGestureIcon(Transform pParent, string pIconName, Vector2 pPosition)
 	{
-		GameObject pIconPrefab = Instantiate(Resources.Load("ui_icon_gesture", typeof(GameObject))) as GameObject;
-		if (pIconPrefab == null)
+		GameObject iconObj = Instantiate(Resources.Load("ui_icon_gesture", typeof(GameObject))) as GameObject;
+		if (iconObj == null)
 		{
 			return null;
 		}
 		
-		pIconPrefab.name = "Gesture Icon - " + pIconName;
-		pIconPrefab.transform.parent = pParent;
+		iconObj.name = "Gesture Icon - " + pIconName;
+		iconObj.transform.parent = pParent;
 		
 
-		GameGuiViewTexture pIconView = pIconPrefab.GetComponent<GameGuiViewTexture>();
-		if (pIconView != null)
+		GameGuiViewTexture iconView = iconObj.GetComponent<GameGuiViewTexture>();
+		if (iconView != null)
 		{
-			pIconView.texture = Resources.Load(pIconName, typeof(Texture2D)) as Texture2D;
-			pIconView.position = pPosition;
+			iconView.texture = Resources.Load(pIconName, typeof(Texture2D)) as Texture2D;
+			iconView.position = pPosition;
 		}
 		
-		return pIconView;
+		return iconView;
 	}
 	
 
@@ -309,13 +309,13 @@ public class CameraPhotoPreview : CameraBase
 	/// </summary>
 	public void HideGestureIcons()
 	{
-		bool[] mIconNeedShow = new bool[3];
-		mIconNeedShow[0] = GameDirector.GestureDragIsUsed();
-		mIconNeedShow[1] = GameDirector.GesturePinchIsUsed();
-		mIconNeedShow[2] = GameDirector.GestureTwoFingerDragIsUsed();
+		bool[] iconNeedHide = new bool[3];
+		iconNeedHide[0] = GameDirector.GestureDragIsUsed();
+		iconNeedHide[1] = GameDirector.GesturePinchIsUsed();
+		iconNeedHide[2] = GameDirector.GestureTwoFingerDragIsUsed();
 		
-		bool mPositionIsSet = false;
-		Vector2 mInitPosition = Vector2.zero;
+		bool positionIsSet = false;
+		Vector2 initPosition = Vector2.zero;
 		
 		for (int i = 0; i < mGestureIconViews.Length; i++)
 		{
@@ -324,12 +324,12 @@ public class CameraPhotoPreview : CameraBase
 				continue;
 			}
 			
-			if (mIconNeedShow[i])
+			if (iconNeedHide[i])
 			{
-				if (!mPositionIsSet)
+				if (!positionIsSet)
 				{
-					mInitPosition = mGestureIconViews[i].positionPixel;
-					mPositionIsSet = true;
+					initPosition = mGestureIconViews[i].positionPixel;
+					positionIsSet = true;
 				}
 				
 				Destroy(mGestureIconViews[i].gameObject);
@@ -337,10 +337,10 @@ public class CameraPhotoPreview : CameraBase
 			}
 			else
 			{
-				if (mPositionIsSet)
+				if (positionIsSet)
 				{
-					StartCoroutine(MoveGestureIcon(i, mInitPosition));
-					mInitPosition.x += Screen.width * 0.1f;
+					StartCoroutine(MoveGestureIcon(i, initPosition));
+					initPosition.x += Screen.width * 0.1f;
 				}
 			}
 		}

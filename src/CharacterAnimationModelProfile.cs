@@ -136,13 +136,13 @@ public class CharacterAnimationModelProfile
 		
 		GameSceneCharacter mainCharacter = GameDirector.GetMainCharacter();
 		
-		AudioClip pAdditiveAudio = null;
+		AudioClip additiveAudio = null;
 		if (additiveAudioNames != null && additiveAudioNames.ContainsKey(pAnimType))
 		{
-			pAdditiveAudio = Resources.Load(additiveAudioNames[pAnimType]) as AudioClip;
+			additiveAudio = Resources.Load(additiveAudioNames[pAnimType]) as AudioClip;
 		}
 		
-		mainCharacter.AddAnimationClip(pAnimType, itemObj.animation.GetClip(animationNames[pAnimType]), pAdditiveAudio);
+		mainCharacter.AddAnimationClip(pAnimType, itemObj.animation.GetClip(animationNames[pAnimType]), additiveAudio);
 		
 		Object.Destroy(itemObj);
 		

@@ -11,23 +11,23 @@ public class GameActionFertilizeOptionShowHide : GameAction {
     /// </summary>
     protected override IEnumerator ActionProcess (int paramName)
     {
-        GameGuiViewTextureTargetHintPlantOption scene = GameDirector.GetSceneViewInfo(SceneViewId.PlantOption).viewEntry as
+        GameGuiViewTextureTargetHintPlantOption plantOption = GameDirector.GetSceneViewInfo(SceneViewId.PlantOption).viewEntry as
             GameGuiViewTextureTargetHintPlantOption;
-        if (scene != null) {
+        if (plantOption != null) {
             // Toggle mode ignores show and flips based on the background button's current state.
             if (switchShowHide) {
-                if (scene.IsFertilizeOptionShowed()) {
-                    yield return StartCoroutine(scene.HideFertilizeOption());
+                if (plantOption.IsFertilizeOptionShowed()) {
+                    yield return StartCoroutine(plantOption.HideFertilizeOption());
                 }
                 else {
-                    yield return StartCoroutine(scene.ShowFertilizeOption());
+                    yield return StartCoroutine(plantOption.ShowFertilizeOption());
                 }
             } else {
                 if (show) {
-                    yield return StartCoroutine(scene.ShowFertilizeOption());
+                    yield return StartCoroutine(plantOption.ShowFertilizeOption());
                 }
                 else {
-                    yield return StartCoroutine(scene.HideFertilizeOption());
+                    yield return StartCoroutine(plantOption.HideFertilizeOption());
                 }
             }
         }

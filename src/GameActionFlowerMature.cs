@@ -13,10 +13,10 @@ public class GameActionFlowerMature : GameAction {
         GameParamFarmland param = GameDirector.ReceiveParam (paramName) as GameParamFarmland;
         // Assumes the parameter is a farmland param; any other type gives a null reference here.
         FarmlandId farmlandId = param.GetValue();
-        FarmlandProfile farmlandState = GameDirector.GetFarmlandProfile ( farmlandId );
+        FarmlandProfile farmland = GameDirector.GetFarmlandProfile ( farmlandId );
 
         // 取得植物类型名称
-        PlantId plantId = farmlandState.plantId;
+        PlantId plantId = farmland.plantId;
         PlantProfile plantProfile = GameDirector.GetPlantProfile (plantId);
 
         // 模型没有显示成熟
@@ -24,7 +24,7 @@ public class GameActionFlowerMature : GameAction {
         {
 
             // 取得场景中的模型
-            GameSceneItem farmlandSceneItem = GameDirector.GetSceneItemInfo (farmlandState.sceneItemId).itemEntry;
+            GameSceneItem farmlandSceneItem = GameDirector.GetSceneItemInfo (farmland.sceneItemId).itemEntry;
             // The plant child is looked up by the profile name, so the spawned model below is
             // renamed to match.
             GameObject plant = farmlandSceneItem.transform.FindChild (plantProfile.name).gameObject;

@@ -310,7 +310,7 @@ public class GameDirector : MonoBehaviour {
 		// check touch events
 		if (isTouchEnable) 
 		{
-			CheckTouchs();
+			CheckTouches();
 		}
 	}
 	
@@ -1658,8 +1658,8 @@ public class GameDirector : MonoBehaviour {
 				GameSceneItem sceneItem = GetSceneItemInfo(farmland.sceneItemId).itemEntry;
 				GameSceneItemFarmland itemFarmland = sceneItem.gameObject.GetComponent<GameSceneItemFarmland>();
 
-				itemFarmland.SetFoucs(true);
-				AdjustFarmlandCamaera(farmlandId);
+				itemFarmland.SetFocus(true);
+				AdjustFarmlandCamera(farmlandId);
 				// A free plot offers the seed bag. Any other known state offers the plant options.
 				if (farmland.state == FarmlandState.Free) 
 				{
@@ -1688,27 +1688,27 @@ public class GameDirector : MonoBehaviour {
 	/// Picks a farmland camera offset by plot: plots 01–03 get +1, plots 10–12 get −1, and every
 	/// other plot gets 0. It does nothing unless the current main camera is a CameraFarmland.
 	/// </summary>
-	public static void AdjustFarmlandCamaera(FarmlandId pFarmlandId)
+	public static void AdjustFarmlandCamera(FarmlandId pFarmlandId)
 	{
 		CameraBase mainCamera = GetMainCamera();
 		if (!(mainCamera is CameraFarmland))
 		{
 			return;
 		}	
-		CameraFarmland mainCameraF = (CameraFarmland)mainCamera;
+		CameraFarmland farmlandCamera = (CameraFarmland)mainCamera;
 		switch (pFarmlandId) {
 			case FarmlandId.Farmland_01:
 			case FarmlandId.Farmland_02:
 			case FarmlandId.Farmland_03:
-				mainCameraF.SetOffset(1);
+				farmlandCamera.SetOffset(1);
 				break;
 			case FarmlandId.Farmland_10:
 			case FarmlandId.Farmland_11:
 			case FarmlandId.Farmland_12:
-				mainCameraF.SetOffset(-1);
+				farmlandCamera.SetOffset(-1);
 				break;
 			default:
-				mainCameraF.SetOffset(0);
+				farmlandCamera.SetOffset(0);
 			break;
 		}
 	}
@@ -1866,9 +1866,9 @@ public class GameDirector : MonoBehaviour {
 		}
 	}
 	
-	private void SwitchCameraHudButtonTexture(SceneCameraProfile pCamearInfo) 
+	private void SwitchCameraHudButtonTexture(SceneCameraProfile pCameraInfo) 
 	{
-		if (pCamearInfo == null) 
+		if (pCameraInfo == null) 
 		{
 			return;
 		}
@@ -1887,24 +1887,24 @@ public class GameDirector : MonoBehaviour {
 		GameGuiViewTextureButtonCameraHud tempButton = (GameGuiViewTextureButtonCameraHud) viewInfo.viewEntry.GetChildViewById("scene");
 		if (tempButton != null) 
 		{
-			tempButton.switchButtonTexture((int)pCamearInfo.sceneButtonTextureId);
+			tempButton.switchButtonTexture((int)pCameraInfo.sceneButtonTextureId);
 		}
 		
 		tempButton = (GameGuiViewTextureButtonCameraHud) viewInfo.viewEntry.GetChildViewById("game");
 		if (tempButton != null) 
 		{
-			tempButton.switchButtonTexture((int)pCamearInfo.gameButtonTextureId);
+			tempButton.switchButtonTexture((int)pCameraInfo.gameButtonTextureId);
 		}
 	}
 	
-	private void SwitchCameraHudSubView(SceneCameraProfile pOldCamearInfo, SceneCameraProfile pNewCamearInfo) 
+	private void SwitchCameraHudSubView(SceneCameraProfile pOldCameraInfo, SceneCameraProfile pNewCameraInfo) 
 	{
-		if (pOldCamearInfo == null) 
+		if (pOldCameraInfo == null) 
 		{
 			return;
 		}
 		
-		SceneViewProfile viewInfo = GetSceneViewInfo(pOldCamearInfo.gameSubViewId);
+		SceneViewProfile viewInfo = GetSceneViewInfo(pOldCameraInfo.gameSubViewId);
 		if (viewInfo == null) 
 		{
 			return;
@@ -1924,12 +1924,12 @@ public class GameDirector : MonoBehaviour {
 
 		StartCoroutine(viewInfo.viewEntry.Hide());
 		
-		if (pNewCamearInfo == null) 
+		if (pNewCameraInfo == null) 
 		{
 			return;
 		}
 		
-		viewInfo = GetSceneViewInfo(pNewCamearInfo.gameSubViewId);
+		viewInfo = GetSceneViewInfo(pNewCameraInfo.gameSubViewId);
 		if (viewInfo == null) 
 		{
 			return;
@@ -1943,7 +1943,7 @@ public class GameDirector : MonoBehaviour {
 		StartCoroutine(viewInfo.viewEntry.Show());
 	}
 		
-	private void CheckTouchs() 
+	private void CheckTouches() 
 	{
 		// While the ad controller reports a Chartboost display, touches are ignored entirely.
 		if (TallenorAdRewardController.SharedController.IsChartboostShow)
@@ -1979,7 +1979,7 @@ public class GameDirector : MonoBehaviour {
 		isBackKeyProcessing = true;
 		
 		if (SceneId.Main != GetCurrSceneId()) {
-			GameEventTouchUiViewItem pTempItem = null;
+			GameEventTouchUiViewItem tempItem = null;
 			GameObject backObj = null;
 			if(GameObject.Find("Main Camera") == null){
 				backObj = GameObject.FindWithTag("Scene_Back");
@@ -1988,15 +1988,15 @@ public class GameDirector : MonoBehaviour {
 			}
 			if(backObj != null)
 			{
-				pTempItem = backObj.GetComponent<GameEventTouchUiViewItem>();
+				tempItem = backObj.GetComponent<GameEventTouchUiViewItem>();
 			}
-			if(pTempItem == null)
+			if(tempItem == null)
 			{
 				isBackKeyProcessing = false;
 				yield break;
 			}
 			
-			pTempItem.TriggerAction();
+			tempItem.TriggerAction();
 			
 			// Waits two frames for the triggered action to start a scene switch, then waits while
 			// IsSceneIniting is set.

@@ -559,7 +559,7 @@ public class GameGuiView : MonoBehaviour {
 	/// Grows pArea only, on the chosen axes, until it also covers the child's rect in this view's
 	/// pixel space.
 	/// </summary>
-	protected void NormalizeAreaByChildPositionAndArea (ref Rect pArea, Vector2 pChildPosition, Rect pChildArea, bool pIsHorizontal, bool pVertical)
+	protected void NormalizeAreaByChildPositionAndArea (ref Rect pArea, Vector2 pChildPosition, Rect pChildArea, bool pIsHorizontal, bool pIsVertical)
 	{
 		if (pIsHorizontal) {
 			float tmpStartX = pChildPosition.x + pChildArea.x;
@@ -573,7 +573,7 @@ public class GameGuiView : MonoBehaviour {
 			}
 		}
 		
-		if (pVertical) {
+		if (pIsVertical) {
 			float tmpStartY = pChildPosition.y + pChildArea.y;
 			float tmpEndY = tmpStartY + pChildArea.height;
 			if (tmpStartY < pArea.y) {

@@ -47,7 +47,7 @@ public class GameGuiViewTextFadeOut : GameGuiViewText
 		GameObject.Destroy(gameObject);
 	}
 	
-	public void UpdatePostion()
+	public void UpdatePosition()
 	{
 		InitContent();
 	}

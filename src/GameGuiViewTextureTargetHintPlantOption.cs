@@ -150,18 +150,18 @@ public class GameGuiViewTextureTargetHintPlantOption : GameGuiViewTextureTargetH
 
         // Only one button is hinted, priority seeded, then mature, then grass.
         FarmlandId farmlandId = GameDirector.GetExpectedFarmlandId ();
-        FarmlandProfile farmlandState = GameDirector.GetFarmlandProfile (farmlandId);
+        FarmlandProfile farmland = GameDirector.GetFarmlandProfile (farmlandId);
 
         // Clears tint left from a previous hint before another button is chosen.
         ResetButtonColor ();
 
-        if (farmlandState.state == FarmlandState.Seeded) {
+        if (farmland.state == FarmlandState.Seeded) {
             initColor = waterInitColor;
             yield return StartCoroutine (Hint (water));
-        } else if (farmlandState.state == FarmlandState.Mature) {
+        } else if (farmland.state == FarmlandState.Mature) {
             initColor = gainInitColor;
             yield return StartCoroutine (Hint (gain));
-        } else if (farmlandState.HaveGrass()) {
+        } else if (farmland.HaveGrass()) {
             initColor = weedInitColor;
             yield return StartCoroutine (Hint (weed));
         }
@@ -169,7 +169,7 @@ public class GameGuiViewTextureTargetHintPlantOption : GameGuiViewTextureTargetH
 
     private void SetButtonTexture() {
         FarmlandId farmlandId = GameDirector.GetExpectedFarmlandId ();
-        FarmlandProfile farmlandState = GameDirector.GetFarmlandProfile (farmlandId);
+        FarmlandProfile farmland = GameDirector.GetFarmlandProfile (farmlandId);
 
         // All disabled first, then each enabled by state; several can be enabled at once.
         gain.UpdateTexture (gainDisable);
@@ -177,19 +177,19 @@ public class GameGuiViewTextureTargetHintPlantOption : GameGuiViewTextureTargetH
         fertilize.UpdateTexture (fertilizeDisable);
         water.UpdateTexture (waterDisable);
 
-        if (farmlandState.state == FarmlandState.Mature) {
+        if (farmland.state == FarmlandState.Mature) {
             gain.UpdateTexture (gainEnable);
         } 
-        if (farmlandState.HaveGrass()) {
+        if (farmland.HaveGrass()) {
             weed.UpdateTexture (weedEnable);
         } 
-        if (farmlandState.state == FarmlandState.Bud ||
-            farmlandState.state == FarmlandState.Seeding) {
+        if (farmland.state == FarmlandState.Bud ||
+            farmland.state == FarmlandState.Seeding) {
             fertilize.UpdateTexture (fertilizeEnable);
         } 
-        if (farmlandState.state == FarmlandState.Bud ||
-            farmlandState.state == FarmlandState.Seeding ||
-            farmlandState.state == FarmlandState.Seeded) {
+        if (farmland.state == FarmlandState.Bud ||
+            farmland.state == FarmlandState.Seeding ||
+            farmland.state == FarmlandState.Seeded) {
             water.UpdateTexture (waterEnable);
         } 
 

@@ -25,7 +25,7 @@ public class GameLoadingIndicator : MonoBehaviour
 	
 	private bool isLoading = false;
 	
-	private bool isFadeing = false;
+	private bool isFading = false;
 	
 	private float loadTime = 0.0f;
 	
@@ -243,7 +243,7 @@ public class GameLoadingIndicator : MonoBehaviour
 		Debug.LogWarning ("XXXXX"+ pSceneId);
 		GameDirector.SetTouchEnable(false);
 		
-		isFadeing = true;
+		isFading = true;
 		
 		if (pFadingOut)
 		{
@@ -280,7 +280,7 @@ public class GameLoadingIndicator : MonoBehaviour
 			GameForParentUIController.ForParentUIController.ShowOrHideForParent(true);
 		}
 
-		isFadeing = false;
+		isFading = false;
 		
 		GameDirector.SetTouchEnable(true);
 
@@ -493,7 +493,7 @@ public class GameLoadingIndicator : MonoBehaviour
 			isLoading = true;
 			loadTime = 0f;
 
-			if (!isFadeing)
+			if (!isFading)
 			{
 				fadeAlpha = 0.75f;
 			}
@@ -503,7 +503,7 @@ public class GameLoadingIndicator : MonoBehaviour
 			isLoading = false;
 			loadTime = 0f;
 
-			if (!isFadeing)
+			if (!isFading)
 			{
 				fadeAlpha = 0.0f;
 			}

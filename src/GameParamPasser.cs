@@ -19,8 +19,8 @@ public class GameParamPasser
     /// </summary>
     public int PassParam(GameParam aParam)
     {
-		int name1 = CalculateUniqueName();
-		gameParams.Add(name1, aParam);
+		int name = CalculateUniqueName();
+		gameParams.Add(name, aParam);
 		
 		string temp = "name is ";
         foreach(int tempKey in gameParams.Keys)
@@ -29,7 +29,7 @@ public class GameParamPasser
         }
 		Debug.Log(temp);
 		
-        return name1;
+        return name;
     }
 	
     public GameParam ReceiveParam(int name)

@@ -60,8 +60,8 @@ public class GameSceneCharacter : MonoBehaviour
     public void SetTransformByRoadPoint(SceneRoadPointId pRoadPointId)
     {
         // The argument is not used; the origin point tag is always looked up.
-        string pRoadPointTag = GameDirector.GetSceneRoadPointTag(SceneRoadPointId.OriginPoint);
-        GameObject tRoadPoint = GameObject.FindWithTag(pRoadPointTag);
+        string tRoadPointTag = GameDirector.GetSceneRoadPointTag(SceneRoadPointId.OriginPoint);
+        GameObject tRoadPoint = GameObject.FindWithTag(tRoadPointTag);
         if (tRoadPoint)
         {
             transform.position = tRoadPoint.transform.position;
@@ -260,16 +260,16 @@ public class GameSceneCharacter : MonoBehaviour
     /// A null clip is ignored. A clip already held for this type is removed from the Animation
     /// component before the new one is added, so each type maps to one clip name.
     /// </summary>
-    public void AddAnimationClip(CharacterAnimation pAnimType, AnimationClip pAnimClip, AudioClip pAddtivateAudioClip)
+    public void AddAnimationClip(CharacterAnimation pAnimType, AnimationClip pAnimClip, AudioClip pAdditiveAudioClip)
     {
         if (!pAnimClip)
         {
             return;
         }
         // A null audio clip leaves any earlier additive audio for this type in place.
-        if (pAddtivateAudioClip)
+        if (pAdditiveAudioClip)
         {
-            currAnimationAdditiveAudios[pAnimType] = pAddtivateAudioClip;
+            currAnimationAdditiveAudios[pAnimType] = pAdditiveAudioClip;
         }
         if (currAnimations.ContainsKey(pAnimType))
         {
@@ -302,9 +302,9 @@ public class GameSceneCharacter : MonoBehaviour
     /// Throws if no state with this name exists on the Animation component. Speed is reset to 1
     /// because a suspended dance sets it to 0.
     /// </summary>
-    public AnimationState PlayAnimation(string pAnimName, bool pFocuseCamera)
+    public AnimationState PlayAnimation(string pAnimName, bool pFocusCamera)
     {
-        if (pFocuseCamera)
+        if (pFocusCamera)
         {
             GameDirector.FocusMainCameraToTarget(boneRoot);
         }
@@ -316,14 +316,14 @@ public class GameSceneCharacter : MonoBehaviour
         return curAnimState;
     }
 
-    public AnimationState PlayAnimation(CharacterAnimation pAnimType, bool pFocuseCamera = false)
+    public AnimationState PlayAnimation(CharacterAnimation pAnimType, bool pFocusCamera = false)
     {
         if (!currAnimations.ContainsKey(pAnimType))
         {
             return null;
         }
 
-        AnimationState animState = PlayAnimation(currAnimations[pAnimType], pFocuseCamera);
+        AnimationState animState = PlayAnimation(currAnimations[pAnimType], pFocusCamera);
         // Additive audio loops only when the animation itself loops or ping-pongs.
         if (currAnimationAdditiveAudios.ContainsKey(pAnimType)
             && currAnimationAdditiveAudios[pAnimType])
@@ -339,7 +339,7 @@ public class GameSceneCharacter : MonoBehaviour
     /// <summary>
     /// A null state stops every animation. Audio is always stopped.
     /// </summary>
-    public void StopAnimation(AnimationState pAnimationState, bool pUnfocuseCamera = false)
+    public void StopAnimation(AnimationState pAnimationState, bool pUnfocusCamera = false)
     {
         if (pAnimationState)
         {
@@ -351,7 +351,7 @@ public class GameSceneCharacter : MonoBehaviour
         }
         audio.Stop();
 
-        if (pUnfocuseCamera)
+        if (pUnfocusCamera)
         {
             GameDirector.UnfocusMainCamera();
         }
@@ -585,14 +585,14 @@ public class GameSceneCharacter : MonoBehaviour
                     break;
                 }
 
-                StateValue tStateValue0 = GameDirector.GetStateValueObject(StateValueType.Energy);
-                StateValue tStateValue2 = GameDirector.GetStateValueObject(StateValueType.Vigor);
+                StateValue tEnergyValue = GameDirector.GetStateValueObject(StateValueType.Energy);
+                StateValue tVigorValue = GameDirector.GetStateValueObject(StateValueType.Vigor);
 
                 CharacterIdleState expectedIdleState = CharacterIdleState.None;
                 // Both energy and vigor above level 1 keep the normal idle, and the Normal1
                 // variant stays if it is already playing. Otherwise the lower ratio picks the
                 // mood: lower vigor means sleepy, a tie or lower energy means hungry.
-                if (((int)tStateValue0.GetLevel()) > 1 && ((int)tStateValue2.GetLevel()) > 1)
+                if (((int)tEnergyValue.GetLevel()) > 1 && ((int)tVigorValue.GetLevel()) > 1)
                 {
                     if (CharacterIdleState.IdleNormal1 == idleState)
                     {
@@ -603,7 +603,7 @@ public class GameSceneCharacter : MonoBehaviour
                         expectedIdleState = CharacterIdleState.IdleNormal;
                     }
                 }
-                else if (tStateValue2.GetValueRatio() < tStateValue0.GetValueRatio())
+                else if (tVigorValue.GetValueRatio() < tEnergyValue.GetValueRatio())
                 {
                     expectedIdleState = CharacterIdleState.IdleSleepy;
                 }

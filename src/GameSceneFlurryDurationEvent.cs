@@ -8,13 +8,13 @@ public class GameSceneFlurryDurationEvent : MonoBehaviour
 	public bool pIsfistActive=true;
 	
 	
-	private bool pIsActive;
+	private bool isActive;
 	private bool isSameScene;
 	
 	SceneId curSceneId;
 	IEnumerator StartSceneDurationFlurryEvent(){
 		// Skips a second start so no duplicate timer opens.
-		if(pIsActive) yield break;
+		if(isActive) yield break;
 		// Counting waits for scene setup to finish.
 		while(GameDirector.IsSceneIniting)
 		{
@@ -22,7 +22,7 @@ public class GameSceneFlurryDurationEvent : MonoBehaviour
 		}	
 		
 		Debug.LogWarning("start in "+targetSceneName+" -- "+curSceneId);
-		pIsActive=true;
+		isActive=true;
 		TallenorAdRewardController.SharedController.ActivitiesTimeCountNotWithPara(targetSceneName);
 	}
 	
@@ -64,18 +64,18 @@ public class GameSceneFlurryDurationEvent : MonoBehaviour
 	void OnDisable(){
 		
 		// Only a started count is ended; clearing the flag keeps OnDestroy from ending it twice.
-		if(!pIsActive) return;
+		if(!isActive) return;
 		Debug.LogWarning("disable in "+targetSceneName);
 		TallenorAdRewardController.SharedController.EndActivitiesTimeCountNotWithPara(targetSceneName);
-		pIsActive=false;
+		isActive=false;
 		AddPlayedSceneNum();
 	}
 	
 	void OnDestroy(){
-		if(!pIsActive) return;
+		if(!isActive) return;
 		Debug.LogWarning("destroy in "+targetSceneName);
 		TallenorAdRewardController.SharedController.EndActivitiesTimeCountNotWithPara(targetSceneName);
-		pIsActive=false;
+		isActive=false;
 		AddPlayedSceneNum();
 		
 	}

@@ -12,7 +12,7 @@ public class GameSceneItemFarmland : GameSceneItem
 	private bool isFocused = false;
 	private Color normalColor = Color.white;
 	
-	public void SetFoucs(bool pFocus)
+	public void SetFocus(bool pFocus)
 	{
 		if (isFocused == pFocus)
 		{

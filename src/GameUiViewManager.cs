@@ -10,7 +10,7 @@ public class GameUiViewManager : MonoBehaviour
 	private GameGuiView				currTouchedView;
 	private GameGuiViewTexturePopup	currActivePopup;
 	
-	private List<GameGuiViewTexturePopup>	supendedPopups = new List<GameGuiViewTexturePopup>();
+	private List<GameGuiViewTexturePopup>	suspendedPopups = new List<GameGuiViewTexturePopup>();
 	
 	void Awake ()
 	{
@@ -28,7 +28,7 @@ public class GameUiViewManager : MonoBehaviour
 			
 		if(currActivePopup)
 		{
-			supendedPopups.Add(currActivePopup);
+			suspendedPopups.Add(currActivePopup);
 		}
 		else
 		{
@@ -47,10 +47,10 @@ public class GameUiViewManager : MonoBehaviour
 		if(pPopup == currActivePopup)
 		{
 			currActivePopup = null;
-			if(supendedPopups.Count > 0)
+			if(suspendedPopups.Count > 0)
 			{
-				currActivePopup = supendedPopups[supendedPopups.Count-1];
-				supendedPopups.RemoveAt(supendedPopups.Count-1);
+				currActivePopup = suspendedPopups[suspendedPopups.Count-1];
+				suspendedPopups.RemoveAt(suspendedPopups.Count-1);
 			}
 			else
 			{
@@ -59,10 +59,10 @@ public class GameUiViewManager : MonoBehaviour
 		}
 		else
 		{
-			int crtIndex = supendedPopups.IndexOf(pPopup);
+			int crtIndex = suspendedPopups.IndexOf(pPopup);
 			if(crtIndex >= 0)
 			{
-				supendedPopups.RemoveAt(crtIndex);
+				suspendedPopups.RemoveAt(crtIndex);
 			}
 		}
 	}

@@ -54,9 +54,9 @@ public class CameraSwitchTests
 		Host.Execute("run GameActionSceneSwitchCamera cameraType=Farmland");
 		Transform farmland = GameDirector.GetMainCamera().transform;
 		Assert.Equal("ui_button_scene_farmland", Texture("scene"));
-		GameDirector.AdjustFarmlandCamaera(FarmlandId.Farmland_10);
+		GameDirector.AdjustFarmlandCamera(FarmlandId.Farmland_10);
 		Assert.Equal(x - 1f, farmland.position.x, 3);
-		GameDirector.AdjustFarmlandCamaera(FarmlandId.Farmland_05);
+		GameDirector.AdjustFarmlandCamera(FarmlandId.Farmland_05);
 		Assert.Equal(x, farmland.position.x, 3);
 	}
 }
