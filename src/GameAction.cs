@@ -112,7 +112,7 @@ public class GameAction : MonoBehaviour {
     /// Init this instance.
     /// </summary>
     protected virtual void Init(){
-        gameObject.layer = 8;
+        gameObject.layer = (int)GameObjectLayerId.ScriptOnly;
         if ( transform.parent ){
             // Stays null when there is no parent or the parent has no GameActionCollection.
             actionReceiver = transform.parent.GetComponent<GameActionCollection>();

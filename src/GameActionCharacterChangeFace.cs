@@ -5,7 +5,7 @@ public class GameActionCharacterChangeFace : GameAction
 {
     public CharacterFaceState faceState;
     private GameSceneCharacter character;
-    public float faceChangeDuration = (4);
+    public float faceChangeDuration = 4f;
 	
     protected override void Init()
 	{

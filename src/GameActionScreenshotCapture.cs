@@ -26,7 +26,7 @@ public class GameActionScreenshotCapture : GameAction {
 
     void OnGUI() {
         if (flashShowing) {
-			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f * flashAlpha);
+			GUI.color = new Color(1.0f, 1.0f, 1.0f, flashAlpha);
             GUI.DrawTexture(flashArea, flashTexture);
             GUI.color = Color.white;
         }
@@ -84,8 +84,8 @@ public class GameActionScreenshotCapture : GameAction {
 
         // Layers 16 and 17 are hidden from the capture; the camera's mask is restored after
         // rendering.
-        int layerMask = ~(1 << 16 
-                          	 	| 1 << 17);
+        int layerMask = ~(1 << (int)GameObjectLayerId.UI
+                          	 	| 1 << (int)GameObjectLayerId.UI_MessageBox);
         int cameraMask = currCamera.camera.cullingMask;
 
         RenderTexture rt = new RenderTexture (renderTextureWidth, renderTextureHeight, 24);

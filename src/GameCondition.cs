@@ -32,7 +32,7 @@ public class GameCondition : MonoBehaviour {
     /// Init this instance.
     /// </summary>
 	protected virtual void Init(){
-        gameObject.layer = 8;
+        gameObject.layer = (int)GameObjectLayerId.ScriptOnly;
     }
     #endregion
 }

@@ -19,7 +19,7 @@ public class GameData
 	private const string UNLOCKED_PREFIX = "unlocked_";
 	
 	// state value change per second in normal play: energy is gone in 30 minutes, vigor in 45
-	private static readonly float[] STATE_VALUE_RATES = { -300f / 1800f, -300f / 2700f, 0f };
+	private static readonly float[] STATE_VALUE_RATES = { -GameDirector.STATE_VALUE_MAX / 1800f, -GameDirector.STATE_VALUE_MAX / 2700f, 0f };
 	private const float SLEEP_VIGOR_RATE = 1f;
 	// flower price of a product by its ProductType (Unknown, Flower, Item, Food, Clothes, Supply)
 	private static readonly int[] PRODUCT_PRICES = { 0, 0, 200, 20, 300, 30 };

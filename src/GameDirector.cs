@@ -165,7 +165,7 @@ public class GameDirector : MonoBehaviour {
 		} 
 		else 
 		{
-			gameObject.layer = 8;
+			gameObject.layer = (int)GameObjectLayerId.ScriptOnly;
 			sharedInstance = this;
 			DontDestroyOnLoad(this);
 			
@@ -681,8 +681,7 @@ public class GameDirector : MonoBehaviour {
 		CleanUnusedObjectAndResources("load scene: " + pSceneId);
 		
 		yield return new WaitForEndOfFrame();
-		SceneId pCurId = GetCurrSceneId();
-		switch (pCurId)
+		switch (GetCurrSceneId())
 		{
 			case SceneId.Bedroom:
 			case SceneId.Bathroom:
@@ -820,8 +819,7 @@ public class GameDirector : MonoBehaviour {
 	
 	public static bool RunAction(GameActionCollectionSERIARY pAction, int paramName = -1) 	{
 	
-		bool isRunning = sharedInstance.actionCoordinator.TryRunAction(pAction,paramName);
-		return isRunning;
+		return sharedInstance.actionCoordinator.TryRunAction(pAction,paramName);
 	}
 
 	public static void FocusMainCameraToTarget(Transform pTarget) 
@@ -1787,15 +1785,13 @@ public class GameDirector : MonoBehaviour {
 		scheduleManager = null;
 		
 		mainCamera = null;
-		{
-			SceneProfile sceneInfo = gameData.GetCurrSceneInfo();
+		SceneProfile sceneInfo = gameData.GetCurrSceneInfo();
 		if (sceneInfo.isMainScene) 
 		{
 			StateValue tempValue = gameData.GetStateValueObject(StateValueType.Energy);
 			lastEnergyValue = tempValue.GetValue();
 			tempValue = gameData.GetStateValueObject(StateValueType.Vigor);
 			lastVigorValue = tempValue.GetValue();
-			}
 		}
 		CleanUnusedObjectAndResources("clear scene");
 	}
@@ -1838,8 +1834,8 @@ public class GameDirector : MonoBehaviour {
 			foreach (KeyValuePair<SceneItemId, bool> pair in pCameraInfo.itemColliderInfos) 
 			{
 				SceneItemProfile itemInfo = gameData.GetSceneItemInfo(pair.Key);
+				if (itemInfo == null) 
 				{
-					if (itemInfo == null)
 					continue;
 				}
 				
@@ -1975,7 +1971,6 @@ public class GameDirector : MonoBehaviour {
 	/// app.
 	/// </summary>
 	private IEnumerator ProcessBackKeyEvent() {
-		SceneProfile sceneInfo = gameData.GetCurrSceneInfo();
 		isBackKeyProcessing = true;
 		
 		if (SceneId.Main != GetCurrSceneId()) {

@@ -327,7 +327,7 @@ public class GameGuiView : MonoBehaviour {
 	
 	public void InitByParent (GameGuiView pParentView)
 	{		
-		gameObject.layer = 16;
+		gameObject.layer = (int)GameObjectLayerId.UI;
 
 		parentView = pParentView;
 				

@@ -139,14 +139,14 @@ public class GameGuiViewTextureMessageBox : GameGuiViewTexture
 		base.InitContent();
 		
 		// Puts the box and every child on layer 17.
-		gameObject.layer = 17;
+		gameObject.layer = (int)GameObjectLayerId.UI_MessageBox;
 	}
 	
 	protected override void InitAndAddChild(GameGuiView pChildView)
 	{
 		base.InitAndAddChild(pChildView);
 		
-		pChildView.gameObject.layer = 17;
+		pChildView.gameObject.layer = (int)GameObjectLayerId.UI_MessageBox;
 		
 		if (pChildView.id == childViewTitleId)
 		{

@@ -147,8 +147,7 @@ public class GameGuiViewTexturePopupScreenshot : GameGuiViewTexturePopup
 
 			if(pChildView.id == albumButtonId)
 			{
-				GameGuiViewTextureButton pTempButton = (GameGuiViewTextureButton)pChildView;
-				pTempButton.position.x = 0f;
+				pChildView.position.x = 0f;
 			}
 		}
 		

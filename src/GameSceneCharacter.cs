@@ -54,7 +54,7 @@ public class GameSceneCharacter : MonoBehaviour
     private void Start()
     {
         tag = "Player";
-        gameObject.layer = 9;
+        gameObject.layer = (int)GameObjectLayerId.Character;
     }
 
     public void SetTransformByRoadPoint(SceneRoadPointId pRoadPointId)
@@ -229,7 +229,7 @@ public class GameSceneCharacter : MonoBehaviour
         {
             // True when the character faces more than 100 degrees away from the camera's view
             // direction, that is roughly toward the camera.
-            return Mathf.Abs(Vector3.Angle(transform.forward, mainCameraBase.camera.transform.forward)) > 100f;
+            return Vector3.Angle(transform.forward, mainCameraBase.camera.transform.forward) > 100f;
         }
     }
 
@@ -592,7 +592,7 @@ public class GameSceneCharacter : MonoBehaviour
                 // Both energy and vigor above level 1 keep the normal idle, and the Normal1
                 // variant stays if it is already playing. Otherwise the lower ratio picks the
                 // mood: lower vigor means sleepy, a tie or lower energy means hungry.
-                if (((int)tEnergyValue.GetLevel()) > 1 && ((int)tVigorValue.GetLevel()) > 1)
+                if (tEnergyValue.GetLevel() > StateValueLevel.Low && tVigorValue.GetLevel() > StateValueLevel.Low)
                 {
                     if (CharacterIdleState.IdleNormal1 == idleState)
                     {
@@ -753,7 +753,7 @@ public class GameSceneCharacter : MonoBehaviour
         foreach (BoxCollider limbCollider in limbColliders)
         {
             // Each limb collider goes on the same layer as the character, set in Start.
-            limbCollider.gameObject.layer = 9;
+            limbCollider.gameObject.layer = (int)GameObjectLayerId.Character;
 
             if (limbCollider.name == boneHeadName)
             {

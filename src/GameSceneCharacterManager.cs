@@ -23,7 +23,7 @@ public class GameSceneCharacterManager : MonoBehaviour
 	void Start ()
 	{
 		// Layer 8 is set on this object. Raycasts use mask 1536, which is layers 9 and 10.
-		gameObject.layer	=	8;
+		gameObject.layer	=	(int)GameObjectLayerId.ScriptOnly;
 		layerMask = 1536;
 
 		character = GameDirector.GetMainCharacter();

@@ -30,7 +30,7 @@ public class GameSceneFlurryDurationEvent : MonoBehaviour
 		curSceneId=GameDirector.GetCurrDealSceneId();
 		if(curSceneId==SceneId.Outdoor)
 		{
-			if((int)GameDirector.GetStateValueObject(StateValueType.Energy).GetLevel()<=1||(int)GameDirector.GetStateValueObject(StateValueType.Vigor).GetLevel()<=1)
+			if(GameDirector.GetStateValueObject(StateValueType.Energy).GetLevel()<=StateValueLevel.Low||GameDirector.GetStateValueObject(StateValueType.Vigor).GetLevel()<=StateValueLevel.Low)
 			{
 				pIsfistActive=true;
 			}

@@ -133,7 +133,7 @@ public class GameSceneItem : MonoBehaviour
 	
 	protected virtual void Init()
 	{
-		gameObject.layer = 10;
+		gameObject.layer = (int)GameObjectLayerId.SceneItem;
 		
 		if (!string.IsNullOrEmpty(gameObject.tag) &&
 			itemInfo != null)
