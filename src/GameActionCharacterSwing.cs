@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-[AddComponentMenu ("Game/Action/Character Dance")]
+[AddComponentMenu ("Game/Action/Character Swing")]
 public class GameActionCharacterSwing : GameActionCharacterPlayAnimation {
 
 	public SceneItemId			swingId = SceneItemId.Swing;

@@ -46,7 +46,7 @@ public class GameActionScreenshotCapture : GameAction {
             captureArea.width = 1.0f - captureArea.x * 2; // border=x
         }
         if (captureArea.height <= 0) {
-            captureArea.height = 1.0f - captureArea.y * 2; // border=x
+            captureArea.height = 1.0f - captureArea.y * 2; // border=y
         }
         // 全屏显示做闪光
         flashArea.Set (0, 0, Screen.width, Screen.height);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[AddComponentMenu("Game/UI/GUI View (Text) - State FlowerNum")]
+[AddComponentMenu("Game/UI/GUI View (Text) - Fade Out")]
 public class GameGuiViewTextFadeOut : GameGuiViewText
 {
 	public Color displayColor		= Color.white;
